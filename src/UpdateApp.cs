@@ -1,0 +1,118 @@
+#region
+
+using System;
+using System.Diagnostics;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+
+#endregion
+
+namespace MarkITNow
+{
+    public class UpdateApp
+    {
+        private static Thread t;
+        public static string urlpath = "http://updates.example/markitnow/update.xml";
+        #region Run-Time Variables
+
+        public static int iVersion = 0;
+        public static string downloadpath = "";
+        public static bool bWaiting = false;
+        #endregion
+
+        public static bool silent = false;
+
+        // manual check update
+        public static void UpdateNow()
+        {
+            if (bWaiting)
+            {
+                return;
+            }
+            try
+            {
+                // abort any current threads
+                t.Abort();
+            }
+            catch
+            {
+            }
+            t = new Thread(new ThreadStart(UpdateNowThread));
+            bWaiting = true;
+            t.Start();
+        }
+
+        // manual check update
+        public static void UpdateNowThread()
+        {
+            if(!Connected())
+            {
+                if(!silent)
+                    MessageBox.Show("Error connecting to update server", "Error: Update", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                bWaiting = false;
+                silent = false;
+                return;
+            }
+
+            if (UpdateAvailable())
+            {
+                // if new version, prompt for download
+                // prompt the download
+                DialogResult result = MessageBox.Show("Update to version " + Version.ToVersion(iVersion) + " is available. Would you like to update?", "Update Available",
+                                     MessageBoxButtons.YesNo, MessageBoxIcon.Information);
+                bWaiting = false;
+                if (result == DialogResult.Yes)
+                {
+                    Uri link;
+                    if (Uri.TryCreate(downloadpath, UriKind.Absolute, out link) &&
+                        (link.Scheme == Uri.UriSchemeHttp || link.Scheme == Uri.UriSchemeHttps))
+                    {
+                        Process.Start(link.AbsoluteUri);
+                    }
+                }
+            }
+            else
+            {
+                // if no download, say so
+                if(!silent)
+                    MessageBox.Show("You already have the latest version: " + Version.ToVersion(Version.iVersion), 
+                        "No update avaiable", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                bWaiting = false;
+            }
+            silent = false;
+        }
+
+        public static bool Connected()
+        {
+            XmlDocument MyXmlDoc = new XmlDocument();
+            XmlTextReader reader = new XmlTextReader(urlpath);
+            reader.DtdProcessing = DtdProcessing.Prohibit;
+            try
+            {
+                MyXmlDoc.Load(reader);
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+            try
+            {
+                iVersion = Convert.ToInt32(MyXmlDoc.DocumentElement["app_version"].InnerText);
+                downloadpath = MyXmlDoc.DocumentElement["app_path"].InnerText;
+            }
+            catch
+            {
+                return false;
+            }
+            reader.Close();
+            return true;
+
+        }
+
+        public static bool UpdateAvailable()
+        {
+            return (iVersion > Version.iVersion);
+        }
+    }
+}
