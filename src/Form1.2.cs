@@ -16,10 +16,10 @@ namespace MarkITNow {
         {
             try
             {
-                // Cuts the executable path at its last backslash to get its folder, e.g.
+                // Cuts the executable path at its last directory separator to get its folder, e.g.
                 // "...\Tools\app.exe" gives "...\Tools\profile.dat".
                 string filePath = Application.ExecutablePath.Substring(0, 
-                    Application.ExecutablePath.LastIndexOf("\\")) + "\\profile.dat";
+                    Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar)) + "\\profile.dat";
                 // StreamWriter with a bare path creates the file or truncates an existing one, so
                 // each save replaces the whole file.
                 TextWriter writer = new StreamWriter(filePath);
@@ -362,7 +362,7 @@ namespace MarkITNow {
         private void SetLanguage()
         {
             string sStartupPath = Application.ExecutablePath;
-            int nIdx = Application.ExecutablePath.LastIndexOf('\\');
+            int nIdx = Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar);
             sStartupPath = sStartupPath.Substring(0, nIdx);
             g.filename = sStartupPath + "\\lang\\English.xml";
             // Keys are matched as exact strings against the g.get calls in SetControlLangText. A

@@ -7,10 +7,7 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using System.Xml;
-using ScalablePictureBox;
-using Trackbar;
 using Framework.Controls;
-using TrackBar;
 
 namespace MarkITNow
 {

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using System.Threading;
-using ScalablePictureBox;
 using UIComponents;
 using System.Drawing.Imaging;
 using System.Net.Mail;

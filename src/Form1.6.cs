@@ -769,7 +769,12 @@ namespace MarkITNow {
 	/// </summary>
 	public class Anchor
 	{
-		public int aType;
+		/// <summary>
+		/// The positions in the order of the location combo boxes, so a combo index casts to it.
+		/// </summary>
+		public enum Type { NONE, TOP_LEFT, TOP_RIGHT, BOTTOM_LEFT, BOTTOM_RIGHT, TOP_CENTER, BOTTOM_CENTER, CENTER, CENTER_LEFT, CENTER_RIGHT }
+
+		public Type aType;
 		public float fAlignV;
 		public float fAlignH;
 	}

@@ -507,7 +507,7 @@ namespace MarkITNow
 			wm.bWaterMarkText=true;
 			
 			wm.aText=new Anchor();
-			wm.aText.aType=Anchor.Type.CENTER;
+			wm.aText.aType=MarkITNow.Anchor.Type.CENTER;
 			wm.aText.fAlignH=0.0f;
 			wm.aText.fAlignH=0.0f;
 			wm.scaletype=0;
@@ -515,7 +515,7 @@ namespace MarkITNow
 			
 
 			wm.aImage=new Anchor();
-			wm.aImage.aType=Anchor.Type.CENTER;
+			wm.aImage.aType=MarkITNow.Anchor.Type.CENTER;
 			wm.aImage.fAlignV=0.0f;
 			wm.aImage.fAlignH=0.0f;
 			wm.bWaterMarkLoaded=false;
@@ -650,7 +650,7 @@ namespace MarkITNow
 				{
 					// The manual is looked up in a Manual folder beside the executable. Any
 					// failure to open it is ignored so startup continues.
-					System.Diagnostics.Process.Start(System.Windows.Forms.Application.ExecutablePath.Substring(0,System.Windows.Forms.Application.ExecutablePath.LastIndexOf("\\"))+"\\Manual\\manual.html");
+					System.Diagnostics.Process.Start(System.Windows.Forms.Application.ExecutablePath.Substring(0,System.Windows.Forms.Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar))+"\\Manual\\manual.html");
 				}
 				catch 
 				{}
@@ -882,7 +882,7 @@ namespace MarkITNow
 			int regVar=0;
 			int regVar2=0;
 
-			string tempPath=Application.ExecutablePath.Substring(0,Application.ExecutablePath.LastIndexOf("\\"));
+			string tempPath=Application.ExecutablePath.Substring(0,Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar));
 			string dataPath=tempPath+"\\profile.dat";
 			TextReader tr;
 				

@@ -1,0 +1,21 @@
+using System.IO;
+using MarkITNow;
+using Xunit;
+
+public class StartTests
+{
+	[Fact]
+	public void FirstStartShowsTheTrialTitleAndWritesTheSettingsFiles()
+	{
+		Form1 form = TestApp.Start();
+		try
+		{
+			Assert.Contains("Trial - 30 days left (default)", form.Text);
+			Assert.True(File.Exists(Path.Combine(TestApp.HomeDir(form).Replace('\\', '/'), "mainconfig.xml")));
+		}
+		finally
+		{
+			form.Close();
+		}
+	}
+}
