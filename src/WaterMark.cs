@@ -21,7 +21,7 @@ namespace MarkITNow
 		public Color wmColorBorder;
 		public LinearGradientMode linmode;
 		public bool bRegularColor;
-		public bool bAntiAlias;
+		public bool bAntiAlias = true;
 		public bool bBorder;
 		public bool bShadow;
 		public Anchor aText;
