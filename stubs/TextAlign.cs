@@ -14,7 +14,7 @@ namespace TextAlignCtrl
 		private int angle;
 
 		/// <summary>
-		/// Caption drawn along the pointer.
+		/// Caption drawn under the centre.
 		/// </summary>
 		public string str = string.Empty;
 
@@ -65,9 +65,10 @@ namespace TextAlignCtrl
 			e.Graphics.FillEllipse(Brushes.White, 1, 1, d, d);
 			e.Graphics.DrawEllipse(SystemPens.ControlDark, 1, 1, d, d);
 			e.Graphics.TranslateTransform(1 + d / 2f, 1 + d / 2f);
+			SizeF caption = e.Graphics.MeasureString(str, Font);
+			e.Graphics.DrawString(str, Font, Brushes.Gray, -caption.Width / 2, d / 6f);
 			e.Graphics.RotateTransform(-angle);
 			e.Graphics.DrawLine(Pens.Red, 0, 0, d / 2f - 2, 0);
-			e.Graphics.DrawString(str, Font, Brushes.Black, 4, -Font.Height);
 		}
 	}
 }
