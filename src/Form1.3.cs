@@ -521,7 +521,9 @@ namespace MarkITNow
                 {
                     this.Text = "Mark IT Now " + Version._version + " - Trial - " + Version.daysLeft + " days left (" + this.fld3.FileName.Substring((this.fld3.FileName.LastIndexOf('\\') + 1)) + ")";
                 }
-                // Once this is set, Form1_Click_1 skips the parameterless SaveConfig().
+                // Once this is set, Form1_Click_1 skips the parameterless SaveConfig() and saves to
+                // configFile, the file just opened.
+                configFile = this.fld3.FileName;
                 readConfig = true;
                 
 
@@ -540,7 +542,7 @@ namespace MarkITNow
                 MessageBox.Show(str[language], s1[language], MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
-            if (this.SaveConfig(configFile) == true && formPreferences.checkBox4.Checked == true)
+            if (readConfig && this.SaveConfig(configFile) == true && formPreferences.checkBox4.Checked == true)
                 MessageBox.Show(str[language], s1[language], MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
 

@@ -78,6 +78,8 @@ namespace MarkITNow
                 fontDialog.Font = (Font)fontConverter.ConvertFromString(xml_font);
                 wm.wmFontW = fontDialog.Font;
                 wm.wmFontOrignal = wm.wmFontW;
+                label23.Font = new Font(wm.wmFontW.FontFamily, 10);
+                label23.Text = wm.wmFontW.FontFamily.Name + "," + Math.Round(wm.wmFontW.Size);
 
 
                 textBox7.Text = doc.DocumentElement["MarkImage"]["Location"]["X"].InnerText;
@@ -185,14 +187,6 @@ namespace MarkITNow
 
                 textBox9.Text = doc.DocumentElement["MarkImage"]["Tiling"]["HorizontalTilingSpace"].InnerText;
                 textBox8.Text = doc.DocumentElement["MarkImage"]["Tiling"]["VerticalTilingSpace"].InnerText;
-            }
-            catch (SystemException exp)
-            {
-                MessageBox.Show("Corrupted configuration file. \nIf error persists try to delete the file " + fileName + " manually.", "Error: " + exp.Message,
-                    MessageBoxButtons.OK, MessageBoxIcon.Error);
-                xmlReader.Close();
-                return false;
-            }
 
 
             
@@ -259,7 +253,10 @@ namespace MarkITNow
                     wm.bRegularColor = true;
                 }
                 else
+                {
                     gradientForm.radioButton2.Checked = true;
+                    wm.bRegularColor = false;
+                }
             }
             catch
             {
@@ -268,8 +265,8 @@ namespace MarkITNow
             }
             
 
-            // From here through the Resize section the reads have no try. A missing element or
-            // non-numeric value throws out of ReadConfig to its caller instead of returning false.
+            // The reads up to the end of the Resize section share the try above, so a missing
+            // element or a bad number there also reports a corrupted file.
             if ((doc.DocumentElement["PictureFormat"]["PreserveExif"].InnerText).CompareTo("True") == 0)
                 checkBox15.Checked = true;
             else checkBox15.Checked = false;
@@ -311,6 +308,14 @@ namespace MarkITNow
             if ((doc.DocumentElement["Resize"]["RelativeSize"].InnerText).CompareTo("True") == 0)
                 radioButton7.Checked = true;
             else radioButton7.Checked = false;
+            }
+            catch (SystemException exp)
+            {
+                MessageBox.Show("Corrupted configuration file. \nIf error persists try to delete the file " + fileName + " manually.", "Error: " + exp.Message,
+                    MessageBoxButtons.OK, MessageBoxIcon.Error);
+                xmlReader.Close();
+                return false;
+            }
 
             try
             {
@@ -326,6 +331,7 @@ namespace MarkITNow
 
                 wm.scalenum = Convert.ToInt32(doc.DocumentElement["MarkText"]["Scale"]["Percantage"].InnerText);
                 adjustDialog.numericUpDown1.Value = wm.scalenum;
+                UpdateScaleLabel();
             }
             catch { }
 

@@ -200,7 +200,7 @@ namespace MarkITNow
 			pForm=new ShowProgressForm();
 			pForm.SetLanguage(g);
 			pForm.button1.Visible=true;
-			pForm.Opacity = ReadOpacity();
+			pForm.Opacity = (double)ReadOpacity()/100;
 			// ShowDialog blocks this handler until the progress form closes, while the worker
 			// thread keeps running.
 			pForm.ShowDialog();
@@ -321,7 +321,7 @@ namespace MarkITNow
 
 			bool bLoaded=ReadConfig();
 
-			if(bLoaded==true && formPreferences.checkBox4.Checked==true)
+			if(bLoaded==true)
 			{
 				// After loading, readConfig is false, so the next save goes to the defaults file,
 				// and the title says "(default)".
@@ -336,7 +336,8 @@ namespace MarkITNow
 				this.Text="Mark IT Now "+Version._version+" - Trial - "+Version.daysLeft+" days left (default)";
 			}
 
-				MessageBox.Show(wtr[language],cap[language],MessageBoxButtons.OK,MessageBoxIcon.Asterisk);
+				if(formPreferences.checkBox4.Checked==true)
+					MessageBox.Show(wtr[language],cap[language],MessageBoxButtons.OK,MessageBoxIcon.Asterisk);
 				return;
 			}
 

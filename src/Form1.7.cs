@@ -96,10 +96,34 @@ namespace MarkITNow
 		}
 
 		/// <summary>
-		/// Shows the preferences; on OK saves them to mainconfig.xml and applies them.
+		/// Shows the preferences; on OK saves them to mainconfig.xml and applies them. The opacity
+		/// needs nothing here: ReadOpacity is read each time a window that uses it opens.
 		/// </summary>
 		private void Preferences()
 		{
+			if (formPreferences.ShowDialog() != DialogResult.OK)
+				return;
+			SaveMainConfig();
+			checkedListBox1.CheckOnClick = formPreferences.comboBox3.SelectedIndex == 0;
+			if (language == formPreferences.comboBox2.SelectedIndex)
+				return;
+			language = formPreferences.comboBox2.SelectedIndex;
+			formLog.language = language;
+			formOverwrite.language = language;
+			formOverwrite.init2();
+			aboutDlg.language = language;
+			formPreferences.language = language;
+			wm.language = language;
+			// The location lists and the settings menus are the texts that follow language.
+			SetControlLangText(g);
+			if (language == 1)
+				SetLangPL();
+			string[] s = { "Save as default", "Zapisz jako domyślny", "Save as ...", "Zapisz jako ...",
+				"Load default file", "Załaduj domyslny plik", "Load file ...", "Załaduj plik ..." };
+			contextMenu2.MenuItems[0].Text = s[language];
+			contextMenu2.MenuItems[1].Text = s[2 + language];
+			contextMenu1.MenuItems[0].Text = s[4 + language];
+			contextMenu1.MenuItems[1].Text = s[6 + language];
 		}
 	}
 }

@@ -760,6 +760,7 @@ namespace MarkITNow
 			// Language texts are applied after ReadMainConfig so they follow the loaded language.
 			SetLanguage();			
 			SetControlLangText(g);
+			if (language==1) SetLangPL();
 
 			meta.SetLanguage(g);
 			adjustDialog.SetLanguage(g);

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Windows.Forms;
 
 namespace MarkITNow
@@ -15,6 +16,16 @@ namespace MarkITNow
 		public const int TrialDays = 30;
 
 		/// <summary>
+		/// The buy page button9 opens.
+		/// </summary>
+		public const string BuyPage = "http://www.vendor.example/index.php?page=buy-now";
+
+		/// <summary>
+		/// Hands a page to the system's opener, as button9 does.
+		/// </summary>
+		public static Action<string> Open = delegate(string page) { Process.Start(page); };
+
+		/// <summary>
 		/// Days left of the trial counted from install (Windows file times). An install or last
 		/// access later than now means the clock was set back, and leaves no days.
 		/// </summary>
@@ -27,8 +38,14 @@ namespace MarkITNow
 			return Math.Max(0, Math.Min(TrialDays, TrialDays - used));
 		}
 
+		/// <summary>
+		/// Says the trial has ended; Yes opens the buy page.
+		/// </summary>
 		public void PopUp()
 		{
+			if (MessageBox.Show("The " + TrialDays + "-day trial of Mark IT Now! has ended. Watermarking needs the full version.\nOpen the buy page now?",
+				"Trial ended", MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
+				Open(BuyPage);
 		}
 	}
 }
