@@ -203,15 +203,15 @@ namespace MarkITNow
 		}
 
 		/// <summary>
-		/// The text's opacity in percent; trackBar1 shows the same value. While the track bar is
-		/// dragged the preview waits for its MouseUp.
+		/// The text's transparency in percent; trackBar1 shows the same value. While the track bar
+		/// is dragged the preview waits for its MouseUp.
 		/// </summary>
 		private void textBox4_TextChanged(object sender, EventArgs e)
 		{
 			int n = ParsePercent(textBox4.Text);
 			if (n < 0)
 				return;
-			trans = n * 255 / 100;
+			trans = (100 - n) * 255 / 100;
 			wm.transText = trans;
 			trackBar1.Value = Math.Min(n, trackBar1.Maximum);
 			if (checkBox1.Checked && bMouseUp)
@@ -336,14 +336,14 @@ namespace MarkITNow
 		}
 
 		/// <summary>
-		/// The image's opacity in percent, as textBox4 for the text.
+		/// The image's transparency in percent, as textBox4 for the text.
 		/// </summary>
 		private void textBox5_TextChanged(object sender, EventArgs e)
 		{
 			int n = ParsePercent(textBox5.Text);
 			if (n < 0)
 				return;
-			wm.transImage = n * 255 / 100;
+			wm.transImage = (100 - n) * 255 / 100;
 			trackBar2.Value = Math.Min(n, trackBar2.Maximum);
 			if (checkBox1.Checked && bMouseUp2)
 				ShowPreview();

@@ -177,11 +177,11 @@ public class PreviewTests
 			box.Text = "40 %";
 			box.Text = text;
 			Assert.Equal(percent, bar.Value);
-			Assert.Equal(percent * 255 / 100, form.wm.transText);
+			Assert.Equal((100 - percent) * 255 / 100, form.wm.transText);
 			bar.Value = 20;
 			TestApp.Call(form, "trackBar1_Scroll", bar, EventArgs.Empty);
 			Assert.Equal("20 %", box.Text);
-			Assert.Equal(51, form.wm.transText);
+			Assert.Equal(204, form.wm.transText);
 		}
 		finally
 		{
