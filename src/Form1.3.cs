@@ -60,7 +60,7 @@ namespace MarkITNow
             TypeConverter fontConverter = TypeDescriptor.GetConverter(typeof(Font));
             // FontConverter packs name, size and style into one string, e.g. "Arial, 12pt,
             // style=Bold", using the current culture's list separator.
-            strFont = (fontConverter.ConvertToString(this.fontDialog.Font));
+            strFont = (fontConverter.ConvertToString(this.wm.wmFontW));
             e.AppendChild(doc.CreateTextNode(strFont));
             doc.ChildNodes.Item(1).ChildNodes.Item(0).ChildNodes.Item(2).AppendChild(e);
 

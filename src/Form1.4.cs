@@ -74,9 +74,8 @@ namespace MarkITNow
                 wm.wmFontW = (Font)fontConverter.ConvertFromString(xml_font);
 
                 // The font is parsed a second time for the dialog. wm.wmFontW and wm.wmFontOrignal
-                // end up referring to the Font instance held by fontDialog.
+                // end up referring to the same Font instance.
                 fontDialog.Font = (Font)fontConverter.ConvertFromString(xml_font);
-                wm.wmFontW = fontDialog.Font;
                 wm.wmFontOrignal = wm.wmFontW;
                 label23.Font = new Font(wm.wmFontW.FontFamily, 10);
                 label23.Text = wm.wmFontW.FontFamily.Name + "," + Math.Round(wm.wmFontW.Size);

@@ -523,9 +523,8 @@ private void button6_Click_2(object sender, System.EventArgs e)
 				wm.scaletype=adjustDialog.scaletype;
 				wm.scalenum=Convert.ToInt32(adjustDialog.numericUpDown1.Value);
 
-				// Changing the scaling resets both fonts to the font dialog's current font.
-				wm.wmFontOrignal=fontDialog.Font;
-				wm.wmFontW=fontDialog.Font;	
+				// Changing the scaling resets the font to the chosen one.
+				wm.wmFontW=wm.wmFontOrignal;
 
 				UpdateScaleLabel();
 

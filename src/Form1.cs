@@ -480,9 +480,9 @@ namespace MarkITNow
 			fontDialog=new FontDialog();
 
 			wm.wmFontW=new Font("Arial Black",32);
-            // The dialog, wmFontW and wmFontOrignal all start as the same Font instance.
+            // The dialog, wmFontW and wmFontOrignal all start with the same Font instance.
             fontDialog.Font = wm.wmFontW;
-			wm.wmFontOrignal=fontDialog.Font;
+			wm.wmFontOrignal=wm.wmFontW;
 							
 			// Alpha 135 out of 255 gives partly transparent black; trans holds the same 135.
 			wm.wmColorW=Color.FromArgb(135,0,0,0);

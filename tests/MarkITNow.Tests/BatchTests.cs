@@ -326,9 +326,8 @@ public class BatchTests
 				// Asking again despite "remember" would overwrite b.png and show in the results.
 				TestApp.Answer(f => f == question && Close(f, DialogResult.Yes));
 			}
-			DateTime shown = DateTime.MinValue;
 			for (int i = rename == null ? 0 : pref == 3 ? 2 : 1; i > 0; i--)
-				TestApp.Answer(f => f.Text == TestApp.Get<SaveFileDialog>(form, "fld2").Title && Rename(f, rename == "" ? null : rename, ref shown));
+				TestApp.Answer(f => f.Text == TestApp.Get<SaveFileDialog>(form, "fld2").Title && Rename(f, rename == "" ? null : rename));
 			Run(form);
 			Assert.Equal(expected, string.Join(",", Log(form).Select(r => r.Split(':')[1])));
 			Assert.Equal(expected.StartsWith("marked") ? 100 : 10, SizeOf(Path.Combine(output, string.IsNullOrEmpty(rename) ? "a.png" : rename)).Width);
@@ -341,17 +340,12 @@ public class BatchTests
 	}
 
 	/// <summary>
-	/// Types the name into mono's save dialog and saves, or cancels it for null. Both wait until
-	/// the dialog has been shown for a second: closing it while its thread still makes thumbnails
-	/// of the folder's images deadlocks mono.
+	/// Types the name into mono's save dialog and saves, or cancels it for null.
 	/// </summary>
-	private static bool Rename(Form f, string name, ref DateTime shown)
+	private static bool Rename(Form f, string name)
 	{
-		if (shown == DateTime.MinValue)
-			shown = DateTime.Now;
-		if (DateTime.Now < shown.AddSeconds(1))
+		if (!TestApp.ShownASecond(f))
 			return false;
-		shown = DateTime.MinValue;
 		if (name == null)
 			return Close(f, DialogResult.Cancel);
 		TestApp.AllControls(f).OfType<ComboBox>().First(c => c.Text == "a.png").Text = name;

@@ -120,7 +120,7 @@ public class PreviewTests
 			TestApp.Answer(f =>
 			{
 				Button open = TestApp.AllControls(f).OfType<Button>().FirstOrDefault(b => b.Text == "Open");
-				if (open == null)
+				if (open == null || !TestApp.ShownASecond(f))
 					return false;
 				TestApp.AllControls(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = logo;
 				open.PerformClick();

@@ -86,7 +86,8 @@ public class SettingsTests
 			string file = Path.Combine(TestApp.NewDir(), "marks.min");
 			GradientForm gradient = TestApp.Get<GradientForm>(form, "gradientForm");
 			SetAll(form, 1);
-			TestApp.Set(form, "fontDialog", new FontDialog { Font = new Font("DejaVu Sans", 20, FontStyle.Bold) });
+			// As button1_Click leaves it after the font dialog.
+			form.wm.wmFontW = form.wm.wmFontOrignal = new Font("DejaVu Sans", 20, FontStyle.Bold);
 			gradient.radioButton1.Checked = false;
 			gradient.radioButton2.Checked = true;
 			Assert.True(form.SaveConfig(file));

@@ -44,11 +44,27 @@ public static class TestApp
 			Path.Combine(lang, "English.xml"), true);
 		if (watcher == null)
 		{
+			// Windows opening under the pointer start mono's hover timer, which races with the
+			// dialogs shown on other threads; the pointer waits in the corner.
+			Cursor.Position = System.Drawing.Point.Empty;
 			watcher = new Timer();
 			watcher.Interval = 50;
 			watcher.Tick += delegate { CloseDialogs(); };
 			watcher.Start();
 		}
+	}
+
+	private static readonly Dictionary<Form, DateTime> seen = new Dictionary<Form, DateTime>();
+
+	/// <summary>
+	/// Whether f has been open a second. Mono's file dialogs make thumbnails of the folder's
+	/// images on their own thread, and closing one before that is done deadlocks mono.
+	/// </summary>
+	public static bool ShownASecond(Form f)
+	{
+		if (!seen.ContainsKey(f))
+			seen[f] = DateTime.Now;
+		return DateTime.Now >= seen[f].AddSeconds(1);
 	}
 
 	/// <summary>
