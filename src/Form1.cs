@@ -686,6 +686,11 @@ namespace MarkITNow
                 }
 			}
 
+			// The trial is checked before the titles below show its days left.
+			Version.RegChanged+=new Version.RegistrationChanged(Version_RegChanged);
+
+			TrialDataCheck();
+
             // The title keeps only the text after the last backslash. For example, "C:\x\y.min"
             // gives "y.min". With no backslash, LastIndexOf returns -1, and -1 + 1 = 0 keeps the
             // whole path.
@@ -770,10 +775,6 @@ namespace MarkITNow
 			formLog.SetLanguage(g);
 			formOverwrite.SetLanguage(g);
 			aboutDlg.SetLanguage(g);
-
-			Version.RegChanged+=new Version.RegistrationChanged(Version_RegChanged);
-
-			TrialDataCheck();
 		
 			splash.progressBar1.Value=5;
 			splash.label3.Text="Loading finished..";

@@ -108,7 +108,10 @@ public class SettingsTests
 
 			// Passed at start, the file is loaded and named in the title; loading the default
 			// file names that, with confirmation messages on or off.
+			// As in a new process, where the trial's days are not yet read.
+			MarkITNow.Version.daysLeft = 0;
 			other = TestApp.Start(null, file);
+			Assert.Contains("30 days left (", other.Text);
 			Assert.Contains("marks.min", other.Text);
 			Assert.Equal("Saved mark", TestApp.Get<TextBox>(other, "textBox1").Text);
 			TestApp.Get<Form2>(other, "formPreferences").checkBox4.Checked = false;
