@@ -371,9 +371,9 @@ private void button6_Click_2(object sender, System.EventArgs e)
 	// The path in the chosen text box is handed to the shell, which opens it with its associated
 	// program.
 	if(radioButton3.Checked)
-		Process.Start(textBox15.Text);
+		TrialForm.Open(textBox15.Text);
 	else
-		Process.Start(textBox19.Text);
+		TrialForm.Open(textBox19.Text);
 }
 
 		
@@ -416,7 +416,7 @@ private void button6_Click_2(object sender, System.EventArgs e)
 
 		private void button9_Click_1(object sender, EventArgs e)
 		{
-			System.Diagnostics.Process.Start("http://www.vendor.example/index.php?page=buy-now");
+			TrialForm.Open("http://www.vendor.example/index.php?page=buy-now");
 		}
 
 		#region font methods

@@ -21,9 +21,20 @@ namespace MarkITNow
 		public const string BuyPage = "http://www.vendor.example/index.php?page=buy-now";
 
 		/// <summary>
-		/// Hands a page to the system's opener, as button9 does.
+		/// Hands a page or a folder to the system's opener. Mono cannot always open it through
+		/// the shell; xdg-open, the desktop's opener, then does.
 		/// </summary>
-		public static Action<string> Open = delegate(string page) { Process.Start(page); };
+		public static Action<string> Open = delegate(string page)
+		{
+			try
+			{
+				Process.Start(page);
+			}
+			catch (System.ComponentModel.Win32Exception)
+			{
+				Process.Start("xdg-open", "\"" + page + "\"");
+			}
+		};
 
 		/// <summary>
 		/// Days left of the trial counted from install (Windows file times). An install or last
