@@ -22,6 +22,8 @@ namespace MarkITNow
 		/// <summary>
 		/// Runs on its own thread from toolBarButton1_Click and toolBarButton3_Click. The log holds a
 		/// row per processed file, so its count is the checked file a resumed batch carries on from.
+		/// Each file is marked on the UI thread, between which the progress window stays live:
+		/// libgdiplus draws text from one thread at a time only.
 		/// </summary>
 		private void StartWM()
 		{
@@ -29,12 +31,12 @@ namespace MarkITNow
 			this.Invoke(new MethodInvoker(BeginWM));
 			for (int i = formLog.listView1.Items.Count; i < fileGeneral && !pForm.bStop; i++)
 			{
-				string file = checkedListBox1.CheckedItems[i].ToString();
-				pForm.label14.Text = file;
-				pForm.label15.Text = (i + 1) + " " + g.get("out_of") + " " + fileGeneral;
-				type_result r = MarkFile(Path.Combine(Norm(textBox19.Text), file));
 				this.Invoke(new MethodInvoker(delegate
 				{
+					string file = checkedListBox1.CheckedItems[i].ToString();
+					pForm.label14.Text = file;
+					pForm.label15.Text = (i + 1) + " " + g.get("out_of") + " " + fileGeneral;
+					type_result r = MarkFile(Path.Combine(Norm(textBox19.Text), file));
 					formLog.listView1.Items.Add(new ListViewItem(new string[] { file, r.ToString() }));
 					pForm.xpProgressBar1.Position = i + 1;
 				}));
