@@ -22,8 +22,8 @@ namespace MarkITNow
 		/// <summary>
 		/// Runs on its own thread from toolBarButton1_Click and toolBarButton3_Click. The log holds a
 		/// row per processed file, so its count is the checked file a resumed batch carries on from.
-		/// Each file is marked on the UI thread, between which the progress window stays live:
-		/// libgdiplus draws text from one thread at a time only.
+		/// Each file is marked on the UI thread, as libgdiplus draws text from one thread at a time
+		/// only.
 		/// </summary>
 		private void StartWM()
 		{
@@ -36,6 +36,8 @@ namespace MarkITNow
 					string file = checkedListBox1.CheckedItems[i].ToString();
 					pForm.label14.Text = file;
 					pForm.label15.Text = (i + 1) + " " + g.get("out_of") + " " + fileGeneral;
+					// The progress window paints and takes a stop before the file is marked.
+					Application.DoEvents();
 					type_result r = MarkFile(Path.Combine(Norm(textBox19.Text), file));
 					formLog.listView1.Items.Add(new ListViewItem(new string[] { file, r.ToString() }));
 					pForm.xpProgressBar1.Position = i + 1;
