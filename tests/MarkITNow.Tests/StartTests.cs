@@ -12,6 +12,7 @@ public class StartTests
 		{
 			Assert.Contains("Trial - 30 days left (default)", form.Text);
 			Assert.True(File.Exists(Path.Combine(TestApp.HomeDir(form).Replace('\\', '/'), "mainconfig.xml")));
+			Assert.True(File.Exists(Path.Combine(TestApp.HomeDir(form).Replace('\\', '/'), "wmsettings.xml")));
 		}
 		finally
 		{
