@@ -68,7 +68,7 @@ namespace MarkITNow
                     if (Uri.TryCreate(downloadpath, UriKind.Absolute, out link) &&
                         (link.Scheme == Uri.UriSchemeHttp || link.Scheme == Uri.UriSchemeHttps))
                     {
-                        Process.Start(link.AbsoluteUri);
+                        TrialForm.Open(link.AbsoluteUri);
                     }
                 }
             }
