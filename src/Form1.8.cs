@@ -49,8 +49,7 @@ namespace MarkITNow
 			{
 				using (Bitmap source = LoadImage(currentFile))
 				{
-					fAspectRatio = (float)source.Width / source.Height;
-					fAspectRatio2 = (float)source.Height / source.Width;
+					SetAspectRatio(source);
 					pictureBox1.Picture = MarkImage(source, currentFile);
 				}
 			}
@@ -80,7 +79,7 @@ namespace MarkITNow
 		/// </summary>
 		private static Bitmap LoadImage(string file)
 		{
-			using (FileStream fs = File.OpenRead(file.Replace('\\', Path.DirectorySeparatorChar)))
+			using (FileStream fs = File.OpenRead(Norm(file)))
 			using (Image image = Image.FromStream(fs))
 				return new Bitmap(image);
 		}
@@ -147,7 +146,7 @@ namespace MarkITNow
 			currentFile = textBox19.Text + "\\" + name;
 			try
 			{
-				long flen = new FileInfo(currentFile.Replace('\\', Path.DirectorySeparatorChar)).Length;
+				long flen = new FileInfo(Norm(currentFile)).Length;
 				xpPanel5.Caption = g.get("preview") + " - " + name + " " + FormatToSize(flen);
 			}
 			catch

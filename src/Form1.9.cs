@@ -169,7 +169,7 @@ namespace MarkITNow
 		}
 
 		/// <summary>
-		/// Image.FromFile and Image.Save get no MONO_IOMAP, so "\" separators become the system's.
+		/// Image loading and saving get no MONO_IOMAP, so "\" separators become the system's.
 		/// </summary>
 		private static string Norm(string path)
 		{
