@@ -49,7 +49,7 @@ namespace MarkITNow
             if(!Connected())
             {
                 if(!silent)
-                    MessageBox.Show("Error connecting to update server", "Error: Update", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    Show("Error connecting to update server", "Error: Update", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 bWaiting = false;
                 silent = false;
                 return;
@@ -59,7 +59,7 @@ namespace MarkITNow
             {
                 // if new version, prompt for download
                 // prompt the download
-                DialogResult result = MessageBox.Show("Update to version " + Version.ToVersion(iVersion) + " is available. Would you like to update?", "Update Available",
+                DialogResult result = Show("Update to version " + Version.ToVersion(iVersion) + " is available. Would you like to update?", "Update Available",
                                      MessageBoxButtons.YesNo, MessageBoxIcon.Information);
                 bWaiting = false;
                 if (result == DialogResult.Yes)
@@ -76,11 +76,21 @@ namespace MarkITNow
             {
                 // if no download, say so
                 if(!silent)
-                    MessageBox.Show("You already have the latest version: " + Version.ToVersion(Version.iVersion), 
+                    Show("You already have the latest version: " + Version.ToVersion(Version.iVersion), 
                         "No update avaiable", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 bWaiting = false;
             }
             silent = false;
+        }
+
+        // Mono draws text from one thread at a time only, so the messages are shown on the
+        // thread of the program's windows.
+        private static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
+        {
+            Form main = Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null;
+            if (main != null && main.InvokeRequired)
+                return (DialogResult)main.Invoke(new Func<DialogResult>(delegate { return MessageBox.Show(text, caption, buttons, icon); }));
+            return MessageBox.Show(text, caption, buttons, icon);
         }
 
         public static bool Connected()
