@@ -40,7 +40,7 @@ public static class TestApp
 	{
 		string lang = Path.Combine(ExeDir, "lang");
 		Directory.CreateDirectory(lang);
-		File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "lang", "English.xml"),
+		File.Copy(Path.Combine(Path.GetDirectoryName(typeof(TestApp).Assembly.Location), "lang", "English.xml"),
 			Path.Combine(lang, "English.xml"), true);
 		if (watcher == null)
 		{
