@@ -423,6 +423,7 @@ namespace MarkITNow
             Brush screenBrush = new System.Drawing.Drawing2D.LinearGradientBrush(screenRect, Color.Khaki, Color.White, System.Drawing.Drawing2D.LinearGradientMode.Horizontal);
 
             e.Graphics.FillRectangle(screenBrush, screenRect);
+            screenBrush.Dispose();
         }
 
         private void collapsiblePanel5_Paint(object sender, PaintEventArgs e)
@@ -571,6 +572,7 @@ namespace MarkITNow
             Brush screenBrush = new System.Drawing.Drawing2D.LinearGradientBrush(screenRect, Color.Khaki, Color.White, System.Drawing.Drawing2D.LinearGradientMode.Horizontal);
 
             e.Graphics.FillRectangle(screenBrush, screenRect);
+            screenBrush.Dispose();
         }
 
         private void checkBox2_CheckedChanged_1(object sender, EventArgs e)
@@ -594,6 +596,7 @@ namespace MarkITNow
             Brush screenBrush = new System.Drawing.Drawing2D.LinearGradientBrush(screenRect, Color.Khaki, Color.White, System.Drawing.Drawing2D.LinearGradientMode.Horizontal);
 
             e.Graphics.FillRectangle(screenBrush, screenRect);
+            screenBrush.Dispose();
         }
         private void contextMenu2_Popup(object sender, EventArgs e)
         {

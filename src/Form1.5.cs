@@ -148,6 +148,7 @@ namespace MarkITNow
 			Rectangle rect = new Rectangle(0,0,this.Width-1,this.Height-1);
 			Brush drawBrush=new LinearGradientBrush(rect,Color.White,Color.White,LinearGradientMode.ForwardDiagonal);
 			e.Graphics.FillRectangle(drawBrush,rect);
+			drawBrush.Dispose();
 		}
 
 		#region preferences
@@ -604,7 +605,6 @@ private void button6_Click_2(object sender, System.EventArgs e)
 			// Opening one panel closes the others, so at most one of the three is expanded.
 			xpPanel2.PanelState=XPPanelState.Closed;
 			xpPanel3.PanelState=XPPanelState.Closed;
-			xpPanel1.TogglePanelState();
 		}
 		private void xpPanel2_Expanding(object sender, EventArgs e)
 		{
@@ -743,6 +743,7 @@ private void button6_Click_2(object sender, System.EventArgs e)
 			Rectangle rect1=new Rectangle(0,0,this.Width-1,this.Height-1); 
 			Brush drawBrush=new LinearGradientBrush(rect1,Color.SkyBlue,Color.White,LinearGradientMode.Horizontal);
 			e.Graphics.DrawRectangle(Pens.Black,rect1);
+			drawBrush.Dispose();
 		}
 
 		private void comboBox1_DropDown(object sender, EventArgs e)
@@ -1026,6 +1027,7 @@ private void button6_Click_2(object sender, System.EventArgs e)
 			Rectangle rect=new Rectangle(0,0,this.Width-1,this.Height-1);
 			Brush drawBrush=new LinearGradientBrush(rect,Color.FromArgb(214,223,247),Color.FromArgb(214,223,247),LinearGradientMode.Vertical);
 			e.Graphics.FillRectangle(drawBrush,rect);
+			drawBrush.Dispose();
 
 			e.Graphics.DrawLine(Pens.Black,0,0,0,this.Height-1);
 			e.Graphics.DrawLine(Pens.Black,this.Width-1,0,this.Width-1,this.Height-1);
@@ -1037,6 +1039,7 @@ private void button6_Click_2(object sender, System.EventArgs e)
 			Rectangle rect=new Rectangle(0,0,this.Width-1,this.Height-1);
 			Brush drawBrush=new LinearGradientBrush(rect,Color.FromArgb(214,223,247),Color.FromArgb(214,223,247),LinearGradientMode.Horizontal);
 			e.Graphics.FillRectangle(drawBrush,rect);
+			drawBrush.Dispose();
 
 			e.Graphics.DrawLine(Pens.Black,0,0,this.Width-1,0);
 		}

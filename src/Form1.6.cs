@@ -659,12 +659,14 @@ namespace MarkITNow {
 				System.Drawing.Color color = this.gradientForm.color1;
 				System.Drawing.Brush brush = new SolidBrush(color);
 				e.Graphics.FillRectangle(brush, gradRect);
+				brush.Dispose();
 			} 
 			else
 			{
 				Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(gradRect, this.gradientForm.color2,
 					this.gradientForm.color3, this.gradientForm.linMode);
 				e.Graphics.FillRectangle(brush, gradRect);
+				brush.Dispose();
 			}
 		}
 
