@@ -842,28 +842,29 @@ namespace MarkITNow
 		}
 
         /// <summary>
-        /// Registers the "MarkITNow" class in HKEY_CLASSES_ROOT with an open command of
-        /// "&lt;exe&gt; %1", and maps the ".min" extension to it. Opening a .min file therefore
-        /// starts the program with that path as its argument. This only runs from the catch below,
-        /// when the home directory could not be listed.
+        /// Registers the "MarkITNow" class in the user's classes (HKEY_CURRENT_USER\Software\Classes,
+        /// which HKEY_CLASSES_ROOT shows and a standard user may write) with an open command of
+        /// "&quot;&lt;exe&gt;&quot; &quot;%1&quot;", quoted for paths with spaces, and maps the ".min"
+        /// extension to it. Opening a .min file therefore starts the program with that path as its
+        /// argument. This only runs from the catch below, when the home directory could not be listed.
         /// </summary>
         private void AssociateFiles()
         {
             string keyName = "MarkITNow";
             string appName = "Mark IT Now!";
-            RegistryKey rk = Registry.ClassesRoot.CreateSubKey(keyName);
+            RegistryKey rk = Registry.CurrentUser.CreateSubKey("Software\\Classes\\" + keyName);
             rk.SetValue("", appName);
 
             rk = rk.CreateSubKey("shell");
             rk = rk.CreateSubKey("open");
             rk = rk.CreateSubKey("command");
 
-            rk.SetValue("", Application.ExecutablePath + " %1");
+            rk.SetValue("", "\"" + Application.ExecutablePath + "\" \"%1\"");
 
             keyName = ".min";
             appName = "MarkITNow";
 
-            rk = Registry.ClassesRoot.CreateSubKey(keyName);
+            rk = Registry.CurrentUser.CreateSubKey("Software\\Classes\\" + keyName);
             rk.SetValue("", appName);
 
 

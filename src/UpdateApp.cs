@@ -13,7 +13,7 @@ namespace MarkITNow
     public class UpdateApp
     {
         private static Thread t;
-        public static string urlpath = "http://updates.example/markitnow/update.xml";
+        public static string urlpath = "https://updates.example/markitnow/update.xml";
         #region Run-Time Variables
 
         public static int iVersion = 0;
@@ -104,6 +104,7 @@ namespace MarkITNow
             }
             catch (Exception)
             {
+                reader.Close();
                 return false;
             }
             try
@@ -113,6 +114,7 @@ namespace MarkITNow
             }
             catch
             {
+                reader.Close();
                 return false;
             }
             reader.Close();

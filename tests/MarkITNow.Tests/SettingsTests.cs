@@ -117,6 +117,11 @@ public class SettingsTests
 			TestApp.Get<Form2>(other, "formPreferences").checkBox4.Checked = false;
 			TestApp.Click(other, "toolBarButton8");
 			Assert.EndsWith("(default)", other.Text);
+			// Then "Save as default" writes the defaults file alone.
+			TestApp.Get<TextBox>(other, "textBox1").Text = "as default";
+			TestApp.Get<ContextMenu>(other, "contextMenu2").MenuItems[0].PerformClick();
+			Assert.Contains("as default", File.ReadAllText(Path.Combine(TestApp.HomeDir(other).Replace('\\', '/'), "wmsettings.xml")));
+			Assert.DoesNotContain("as default", File.ReadAllText(file));
 		}
 		finally
 		{

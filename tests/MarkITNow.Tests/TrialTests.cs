@@ -166,6 +166,7 @@ public class TrialTests
 		if (version != null)
 			File.WriteAllText(file, "<update><app_version>" + version + "</app_version><app_path>http://127.0.0.1/x.zip</app_path></update>");
 		string url = UpdateApp.urlpath;
+		Assert.StartsWith("https://", url);
 		Form1 form = TestApp.Start();
 		try
 		{
