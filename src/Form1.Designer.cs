@@ -654,7 +654,8 @@ namespace MarkITNow
 			this.checkedListBox1.IntegralHeight = false;
 			this.checkedListBox1.CheckOnClick = true;
 			//
-			// position grids: 3x3 buttons by place, "none" below; the handlers m and m5 map them to indices
+			// position grids: 3x3 buttons by place, "none" below; textLocationButton_MouseUp and
+			// imageLocationButton_MouseUp map them to indices
 			//
 			this.button17.Name = "button17";
 			this.button18.Name = "button18";
@@ -802,26 +803,26 @@ namespace MarkITNow
 			this.button46.Click += new System.EventHandler(this.button46_Click);
 			this.button46.MouseDown += new System.Windows.Forms.MouseEventHandler(this.button46_MouseDown);
 			this.button46.MouseUp += new System.Windows.Forms.MouseEventHandler(this.button46_MouseUp);
-			this.button17.MouseUp += new System.Windows.Forms.MouseEventHandler(this.m);
-			this.button18.MouseUp += new System.Windows.Forms.MouseEventHandler(this.m);
-			this.button19.MouseUp += new System.Windows.Forms.MouseEventHandler(this.m);
-			this.button20.MouseUp += new System.Windows.Forms.MouseEventHandler(this.m);
-			this.button21.MouseUp += new System.Windows.Forms.MouseEventHandler(this.m);
-			this.button22.MouseUp += new System.Windows.Forms.MouseEventHandler(this.m);
-			this.button23.MouseUp += new System.Windows.Forms.MouseEventHandler(this.m);
-			this.button24.MouseUp += new System.Windows.Forms.MouseEventHandler(this.m);
-			this.button25.MouseUp += new System.Windows.Forms.MouseEventHandler(this.m);
-			this.button26.MouseUp += new System.Windows.Forms.MouseEventHandler(this.m);
-			this.button28.MouseUp += new System.Windows.Forms.MouseEventHandler(this.m5);
-			this.button29.MouseUp += new System.Windows.Forms.MouseEventHandler(this.m5);
-			this.button30.MouseUp += new System.Windows.Forms.MouseEventHandler(this.m5);
-			this.button31.MouseUp += new System.Windows.Forms.MouseEventHandler(this.m5);
-			this.button32.MouseUp += new System.Windows.Forms.MouseEventHandler(this.m5);
-			this.button33.MouseUp += new System.Windows.Forms.MouseEventHandler(this.m5);
-			this.button34.MouseUp += new System.Windows.Forms.MouseEventHandler(this.m5);
-			this.button35.MouseUp += new System.Windows.Forms.MouseEventHandler(this.m5);
-			this.button36.MouseUp += new System.Windows.Forms.MouseEventHandler(this.m5);
-			this.button37.MouseUp += new System.Windows.Forms.MouseEventHandler(this.m5);
+			this.button17.MouseUp += new System.Windows.Forms.MouseEventHandler(this.textLocationButton_MouseUp);
+			this.button18.MouseUp += new System.Windows.Forms.MouseEventHandler(this.textLocationButton_MouseUp);
+			this.button19.MouseUp += new System.Windows.Forms.MouseEventHandler(this.textLocationButton_MouseUp);
+			this.button20.MouseUp += new System.Windows.Forms.MouseEventHandler(this.textLocationButton_MouseUp);
+			this.button21.MouseUp += new System.Windows.Forms.MouseEventHandler(this.textLocationButton_MouseUp);
+			this.button22.MouseUp += new System.Windows.Forms.MouseEventHandler(this.textLocationButton_MouseUp);
+			this.button23.MouseUp += new System.Windows.Forms.MouseEventHandler(this.textLocationButton_MouseUp);
+			this.button24.MouseUp += new System.Windows.Forms.MouseEventHandler(this.textLocationButton_MouseUp);
+			this.button25.MouseUp += new System.Windows.Forms.MouseEventHandler(this.textLocationButton_MouseUp);
+			this.button26.MouseUp += new System.Windows.Forms.MouseEventHandler(this.textLocationButton_MouseUp);
+			this.button28.MouseUp += new System.Windows.Forms.MouseEventHandler(this.imageLocationButton_MouseUp);
+			this.button29.MouseUp += new System.Windows.Forms.MouseEventHandler(this.imageLocationButton_MouseUp);
+			this.button30.MouseUp += new System.Windows.Forms.MouseEventHandler(this.imageLocationButton_MouseUp);
+			this.button31.MouseUp += new System.Windows.Forms.MouseEventHandler(this.imageLocationButton_MouseUp);
+			this.button32.MouseUp += new System.Windows.Forms.MouseEventHandler(this.imageLocationButton_MouseUp);
+			this.button33.MouseUp += new System.Windows.Forms.MouseEventHandler(this.imageLocationButton_MouseUp);
+			this.button34.MouseUp += new System.Windows.Forms.MouseEventHandler(this.imageLocationButton_MouseUp);
+			this.button35.MouseUp += new System.Windows.Forms.MouseEventHandler(this.imageLocationButton_MouseUp);
+			this.button36.MouseUp += new System.Windows.Forms.MouseEventHandler(this.imageLocationButton_MouseUp);
+			this.button37.MouseUp += new System.Windows.Forms.MouseEventHandler(this.imageLocationButton_MouseUp);
 			this.comboBox2.DropDown += new System.EventHandler(this.comboBox2_DropDown);
 			this.comboBox1.DropDown += new System.EventHandler(this.comboBox1_DropDown);
 			this.panel1.Leave += new System.EventHandler(this.panel1_Leave);

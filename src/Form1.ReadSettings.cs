@@ -53,11 +53,11 @@ namespace MarkITNow
                 textBox3.Text = doc.DocumentElement["MarkText"]["Location"]["Y"].InnerText;
                 numericUpDown2.Value = Convert.ToInt32(doc.DocumentElement["MarkText"]["RotateAngle"].InnerText);
                 textBox1.Text = doc.DocumentElement["MarkText"]["Text"].InnerText;
-                string deckylo = doc.DocumentElement["MarkText"]["Anchor"]["Align"].InnerText;
+                string textAlignName = doc.DocumentElement["MarkText"]["Anchor"]["Align"].InnerText;
                 // Align is applied after X and Y because textBox2_TextChanged_1 and
                 // textBox3_TextChanged_1 set comboBox2 to index 0. Assigning the coordinates after
                 // this line would overwrite the loaded alignment.
-                comboBox2.SelectedIndex = GetAlignIndexFromText(deckylo);
+                comboBox2.SelectedIndex = GetAlignIndexFromText(textAlignName);
                 numericUpDown3.Value = Convert.ToInt32(doc.DocumentElement["MarkText"]["Anchor"]["MarginX"].InnerText);
                 numericUpDown4.Value = Convert.ToInt32(doc.DocumentElement["MarkText"]["Anchor"]["MarginY"].InnerText);
                 textBox4.Text = doc.DocumentElement["MarkText"]["Transparency"].InnerText;
@@ -89,9 +89,9 @@ namespace MarkITNow
 
                 label5.Text = wm.wmFileW;
 
-                string decki = doc.DocumentElement["MarkImage"]["Anchor"]["Align"].InnerText;
+                string imageAlignName = doc.DocumentElement["MarkImage"]["Anchor"]["Align"].InnerText;
 
-                comboBox1.SelectedIndex = GetAlignIndexFromText(decki);
+                comboBox1.SelectedIndex = GetAlignIndexFromText(imageAlignName);
                 numericUpDown6.Value = Convert.ToInt32(doc.DocumentElement["MarkImage"]["Anchor"]["MarginX"].InnerText);
                 numericUpDown5.Value = Convert.ToInt32(doc.DocumentElement["MarkImage"]["Anchor"]["MarginY"].InnerText);
                 textBox5.Text = doc.DocumentElement["MarkImage"]["Transparency"].InnerText;

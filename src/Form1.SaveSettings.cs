@@ -488,14 +488,14 @@ namespace MarkITNow
 
         }
 
-        private void Form1_Click_11(object sender, System.EventArgs e)
+        private void loadDefaultItem_Click(object sender, System.EventArgs e)
         {
-            // This calls the parameterless ReadConfig. Form1_Click_22 passes the chosen file name
-            // instead.
+            // This calls the parameterless ReadConfig. loadFileItem_Click passes the chosen file
+            // name instead.
             ReadConfig();
         }
 
-		private void Form1_Click_22(object sender, System.EventArgs e)
+		private void loadFileItem_Click(object sender, System.EventArgs e)
 		{
             // language indexes these two-element arrays, 0 for English and 1 for Polish. Any other
             // value throws IndexOutOfRangeException.
@@ -521,8 +521,8 @@ namespace MarkITNow
                 {
                     this.Text = "Mark IT Now " + Version._version + " - Trial - " + Version.daysLeft + " days left (" + this.fld3.FileName.Substring((this.fld3.FileName.LastIndexOf('\\') + 1)) + ")";
                 }
-                // Once this is set, Form1_Click_1 skips the parameterless SaveConfig() and saves to
-                // configFile, the file just opened.
+                // Once this is set, saveDefaultItem_Click skips the parameterless SaveConfig() and
+                // saves to configFile, the file just opened.
                 configFile = this.fld3.FileName;
                 readConfig = true;
                 
@@ -531,7 +531,7 @@ namespace MarkITNow
 		}
 
 
-		private void Form1_Click_1(object sender, System.EventArgs e)
+		private void saveDefaultItem_Click(object sender, System.EventArgs e)
 		{
             string[] str = { "The watermark settings file was succesfully saved.", "Plik z ustawieniami znakowania obrazow zostal zapisany." };
             string[] s1= { "File saved.", "Plik zapisany."};
@@ -550,7 +550,7 @@ namespace MarkITNow
 
         
 
-		private void Form1_Click_2(object sender, System.EventArgs e)
+		private void saveAsItem_Click(object sender, System.EventArgs e)
 		{
             string[] s= { "Save Mark IT Now! configuration file..", "Zapisz plik konfiguracyjny Mark IT Now! " };
             this.fld2.Title = s[language];

@@ -678,7 +678,7 @@ private void button6_Click_2(object sender, System.EventArgs e)
 		
 		}
 
-		void m(object sender, MouseEventArgs e)
+		void textLocationButton_MouseUp(object sender, MouseEventArgs e)
 		{
 			panel1.Visible=false;
 			panel1.Focus();
@@ -762,13 +762,13 @@ private void button6_Click_2(object sender, System.EventArgs e)
 			}
 		}
 
-		void m5(object sender, MouseEventArgs e)
+		void imageLocationButton_MouseUp(object sender, MouseEventArgs e)
 		{
 			panel5.Visible=false;
 			panel5.Focus();
 			this.Focus();
 
-			// Same mapping as in m, for comboBox1 and panel5.
+			// Same mapping as in textLocationButton_MouseUp, for comboBox1 and panel5.
 			if((Button)button29==(Button)sender)
 			{
 				comboBox1.SelectedIndex=0;

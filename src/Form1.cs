@@ -379,21 +379,21 @@ namespace MarkITNow
             readConfig = true;
             configFile = path;           
 
-            Form1Form1();
+            InitForm();
 
 
            
 		}
 		/// <summary>
 		/// Field initializers run before either constructor body, so pForm already exists when
-		/// Form1Form1 subscribes to its events.
+		/// InitForm subscribes to its events.
 		/// </summary>
 		public ShowProgressForm pForm=new ShowProgressForm();
 
 		public Form1()
 		{
 
-            Form1Form1();
+            InitForm();
 		
 		}
 
@@ -401,7 +401,7 @@ namespace MarkITNow
 		/// Shared setup for both constructors. The splash is shown first, and DoEvents is called
 		/// between steps so it can repaint while the UI thread is busy.
 		/// </summary>
-		public void Form1Form1() {
+		public void InitForm() {
 			ShowSplash();
 			
 			SetStyle(ControlStyles.SupportsTransparentBackColor,true);
@@ -719,43 +719,43 @@ namespace MarkITNow
 			
 			// Every two-entry string array here is indexed by language, so language must be 0
 			// (English) or 1 (Polish) or the indexing throws.
-			MenuItem[] m = new MenuItem[2];
-			MenuItem[] m2 = new MenuItem[2];
+			MenuItem[] saveItems = new MenuItem[2];
+			MenuItem[] loadItems = new MenuItem[2];
 			
-			m[0]=new MenuItem();
+			saveItems[0]=new MenuItem();
 			String[] str1=new String []{"Save as default","Zapisz jako domyślny"};
-			m[0].Text=str1[language];
-			m[0].Index=0;
+			saveItems[0].Text=str1[language];
+			saveItems[0].Index=0;
 
 			// contextMenu2 holds the save entries and contextMenu1 the load entries.
-			m[0].Click+=new EventHandler(Form1_Click_1);
+			saveItems[0].Click+=new EventHandler(saveDefaultItem_Click);
 
-			m[1]=new MenuItem();
+			saveItems[1]=new MenuItem();
 			String[] str2=new String []{"Save as ...","Zapisz jako ..."};
-			m[1].Text=str2[language];
-			m[1].Index=1;
+			saveItems[1].Text=str2[language];
+			saveItems[1].Index=1;
 
-			m[1].Click+=new EventHandler(Form1_Click_2);
+			saveItems[1].Click+=new EventHandler(saveAsItem_Click);
 
-			m2[0]=new MenuItem();
+			loadItems[0]=new MenuItem();
 			String[] str3=new String []{"Load default file","Załaduj domyslny plik"};
-			m2[0].Text=str3[language];
-			m2[0].Index=0;
+			loadItems[0].Text=str3[language];
+			loadItems[0].Index=0;
 
-			m2[0].Click+=new EventHandler(Form1_Click_11);
+			loadItems[0].Click+=new EventHandler(loadDefaultItem_Click);
 
-			m2[1]=new MenuItem();
+			loadItems[1]=new MenuItem();
 			String[] str4=new String []{"Load file ...","Załaduj plik ..."};
-			m2[1].Text=str4[language];
-			m2[1].Index=1;
+			loadItems[1].Text=str4[language];
+			loadItems[1].Index=1;
 
-			m2[1].Click+=new EventHandler(Form1_Click_22);
+			loadItems[1].Click+=new EventHandler(loadFileItem_Click);
 
 			aboutDlg.trial=trial;
 
 			
-			this.contextMenu2.MenuItems.AddRange(m);
-			this.contextMenu1.MenuItems.AddRange(m2);
+			this.contextMenu2.MenuItems.AddRange(saveItems);
+			this.contextMenu1.MenuItems.AddRange(loadItems);
 
 			// The label previews the family at a fixed size of 10 and shows the rounded real size.
 			// For example, the default font reads "Arial Black,32".
