@@ -35,7 +35,7 @@ namespace MarkITNow
 				{
 					string file = checkedListBox1.CheckedItems[i].ToString();
 					pForm.label14.Text = file;
-					pForm.label15.Text = (i + 1) + " " + g.get("out_of") + " " + fileGeneral;
+					pForm.label15.Text = (i + 1) + " " + lang.get("out_of") + " " + fileGeneral;
 					// The progress window paints and takes a stop before the file is marked.
 					Application.DoEvents();
 					type_result r = MarkFile(Path.Combine(Norm(textBox19.Text), file));
@@ -82,10 +82,10 @@ namespace MarkITNow
 				toolBarButton3.Enabled = true;
 				return;
 			}
-			pForm.label14.Text = g.get("done");
-			pForm.label15.Text = g.get("watermarked") + " " + fileMarked + "   " + g.get("skipped") + " " + fileSkipped + "   " + g.get("errors") + " " + (rows - fileMarked - fileSkipped);
+			pForm.label14.Text = lang.get("done");
+			pForm.label15.Text = lang.get("watermarked") + " " + fileMarked + "   " + lang.get("skipped") + " " + fileSkipped + "   " + lang.get("errors") + " " + (rows - fileMarked - fileSkipped);
 			pForm.label17.Text = sWatch.Elapsed.ToString(@"hh\:mm\:ss\.ff");
-			formLog.label1.Text = pForm.label15.Text + "\n" + g.get("time_elapsed") + " " + pForm.label17.Text;
+			formLog.label1.Text = pForm.label15.Text + "\n" + lang.get("time_elapsed") + " " + pForm.label17.Text;
 			pForm.button2.Visible = true;
 			pForm.button3.Visible = true;
 		}

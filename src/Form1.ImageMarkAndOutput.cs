@@ -608,7 +608,7 @@ namespace MarkITNow {
 
 				// The stored opacity is a percentage. For example, 80 becomes 0.8.
 				frmShowExif.Opacity = (double)ReadOpacity()/100;
-				frmShowExif.SetLanguage(g);
+				frmShowExif.SetLanguage(lang);
 				frmShowExif.ShowDialog();
 				// A form shown with ShowDialog is not disposed when it closes, so it is disposed
 				// here.

@@ -115,7 +115,7 @@ namespace MarkITNow
 			formPreferences.language = language;
 			wm.language = language;
 			// The location lists and the settings menus are the texts that follow language.
-			SetControlLangText(g);
+			SetControlLangText(lang);
 			if (language == 1)
 				SetLangPL();
 			string[] s = { "Save as default", "Zapisz jako domyślny", "Save as ...", "Zapisz jako ...",

@@ -147,7 +147,7 @@ namespace MarkITNow
 			try
 			{
 				long flen = new FileInfo(Norm(currentFile)).Length;
-				xpPanel5.Caption = g.get("preview") + " - " + name + " " + FormatToSize(flen);
+				xpPanel5.Caption = lang.get("preview") + " - " + name + " " + FormatToSize(flen);
 			}
 			catch
 			{
@@ -254,7 +254,7 @@ namespace MarkITNow
 			catch
 			{
 				string[] s = { "The file is not an image: ", "Plik nie jest obrazem: " };
-				MessageBox.Show(s[language] + file, g.get("error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+				MessageBox.Show(s[language] + file, lang.get("error"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return;
 			}
 			wm.wmFileW = file;

@@ -199,7 +199,7 @@ namespace MarkITNow
 			pForm.Dispose();
 
 			pForm=new ShowProgressForm();
-			pForm.SetLanguage(g);
+			pForm.SetLanguage(lang);
 			pForm.button1.Visible=true;
 			pForm.Opacity = (double)ReadOpacity()/100;
 			// ShowDialog blocks this handler until the progress form closes, while the worker

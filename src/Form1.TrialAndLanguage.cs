@@ -121,89 +121,89 @@ namespace MarkITNow {
         /// Fills every visible caption and tooltip from the loaded language. It can run again on a
         /// language change without losing list selections.
         /// </summary>
-        private void SetControlLangText(Language g)
+        private void SetControlLangText(Language lang)
         {
-            this.toolBarButton1.Text = g.get("start");
-            this.toolBarButton3.Text = g.get("resume");
-            this.toolBarButton6.Text = g.get("save_settings");
-            this.toolBarButton8.Text = g.get("load_settings");
-            this.toolBarButton4.Text = g.get("preferences");
-            this.toolBarButton7.Text = g.get("about");
-            this.button9.Text = g.get("donate");
+            this.toolBarButton1.Text = lang.get("start");
+            this.toolBarButton3.Text = lang.get("resume");
+            this.toolBarButton6.Text = lang.get("save_settings");
+            this.toolBarButton8.Text = lang.get("load_settings");
+            this.toolBarButton4.Text = lang.get("preferences");
+            this.toolBarButton7.Text = lang.get("about");
+            this.button9.Text = lang.get("donate");
 
-            this.xpPanel5.Caption = g.get("preview");
-            this.xpPanel6.Caption = g.get("input_files");
-            this.xpPanel1.Caption = g.get("text_watermark");
-            this.xpPanel2.Caption = g.get("image_watermark");
-            this.xpPanel3.Caption = g.get("output_properties");
+            this.xpPanel5.Caption = lang.get("preview");
+            this.xpPanel6.Caption = lang.get("input_files");
+            this.xpPanel1.Caption = lang.get("text_watermark");
+            this.xpPanel2.Caption = lang.get("image_watermark");
+            this.xpPanel3.Caption = lang.get("output_properties");
 
-            this.checkBox1.Text = g.get("autorefresh");
-            this.button38.Text = g.get("fullscreen");
-            this.button11.Text = g.get("refresh");
-            this.button7.Text = g.get("exif_info");
+            this.checkBox1.Text = lang.get("autorefresh");
+            this.button38.Text = lang.get("fullscreen");
+            this.button11.Text = lang.get("refresh");
+            this.button7.Text = lang.get("exif_info");
 
-            this.label11.Text = g.get("filter");
-            this.button3.Text = g.get("browse");
-            this.button4.Text = g.get("check_all");
-            this.button5.Text = g.get("uncheck_all");
+            this.label11.Text = lang.get("filter");
+            this.button3.Text = lang.get("browse");
+            this.button4.Text = lang.get("check_all");
+            this.button5.Text = lang.get("uncheck_all");
 
-            this.label33.Text = g.get("location");
-            this.label28.Text = g.get("transparency");
-            this.label12.Text = g.get("rotation");
-            this.label37.Text = g.get("degrees");
-            this.checkBox5.Text = g.get("enable_effects");
-            this.radioButton1.Text = g.get("text_border");
-            this.radioButton2.Text = g.get("drop_shadow");
-            this.button27.Text = g.get("effect_color");
-            this.checkBox6.Text = g.get("horizontal_tiling");
-            this.checkBox11.Text = g.get("vertical_tiling");
-            this.checkBox10.Text = g.get("fit_inside_image");
-            this.label26.Text = g.get("horizontal_tile_space");
-            this.label35.Text = g.get("vertical_tile_space");
-            this.button1.Text = g.get("font");
-            this.button15.Text = g.get("color");
-            this.button16.Text = g.get("scale");
-            this.checkBox4.Text = g.get("antyaliasing");
-            this.checkBox2.Text = g.get("apply_text_to_image");
-            this.button14.Text = g.get("advanced");
-            this.label27.Text = g.get("horz");
-            this.label38.Text = g.get("vert");
+            this.label33.Text = lang.get("location");
+            this.label28.Text = lang.get("transparency");
+            this.label12.Text = lang.get("rotation");
+            this.label37.Text = lang.get("degrees");
+            this.checkBox5.Text = lang.get("enable_effects");
+            this.radioButton1.Text = lang.get("text_border");
+            this.radioButton2.Text = lang.get("drop_shadow");
+            this.button27.Text = lang.get("effect_color");
+            this.checkBox6.Text = lang.get("horizontal_tiling");
+            this.checkBox11.Text = lang.get("vertical_tiling");
+            this.checkBox10.Text = lang.get("fit_inside_image");
+            this.label26.Text = lang.get("horizontal_tile_space");
+            this.label35.Text = lang.get("vertical_tile_space");
+            this.button1.Text = lang.get("font");
+            this.button15.Text = lang.get("color");
+            this.button16.Text = lang.get("scale");
+            this.checkBox4.Text = lang.get("antyaliasing");
+            this.checkBox2.Text = lang.get("apply_text_to_image");
+            this.button14.Text = lang.get("advanced");
+            this.label27.Text = lang.get("horz");
+            this.label38.Text = lang.get("vert");
 
-            this.label42.Text = g.get("location");
-            this.label43.Text = g.get("transparency");
-            this.label13.Text = g.get("rotation");
-            this.label41.Text = g.get("degrees");
-            this.label2.Text = g.get("path");
-            this.checkBox7.Text = g.get("horizontal_tiling");
-            this.checkBox8.Text = g.get("vertical_tiling");
-            this.checkBox9.Text = g.get("fit_inside_image");
-            this.label25.Text = g.get("horizontal_tile_space");
-            this.label24.Text = g.get("vertical_tile_space");
-            this.label27.Text = g.get("horz");
-            this.label38.Text = g.get("vert");
-            this.label5.Text = g.get("click_to_load_watermark");
-            this.checkBox3.Text = g.get("apply_watermark_to_image");
-            this.button10.Text = g.get("browse");
+            this.label42.Text = lang.get("location");
+            this.label43.Text = lang.get("transparency");
+            this.label13.Text = lang.get("rotation");
+            this.label41.Text = lang.get("degrees");
+            this.label2.Text = lang.get("path");
+            this.checkBox7.Text = lang.get("horizontal_tiling");
+            this.checkBox8.Text = lang.get("vertical_tiling");
+            this.checkBox9.Text = lang.get("fit_inside_image");
+            this.label25.Text = lang.get("horizontal_tile_space");
+            this.label24.Text = lang.get("vertical_tile_space");
+            this.label27.Text = lang.get("horz");
+            this.label38.Text = lang.get("vert");
+            this.label5.Text = lang.get("click_to_load_watermark");
+            this.checkBox3.Text = lang.get("apply_watermark_to_image");
+            this.button10.Text = lang.get("browse");
 
-            this.button2.Text = g.get("browse");
+            this.button2.Text = lang.get("browse");
 
-            this.button6.Text = g.get("browse");
-            this.radioButton5.Text = g.get("keep_original_format");
-            this.radioButton6.Text = g.get("change_format_to");
-            this.radioButton4.Text = g.get("write_output_to_same_dir");
-            this.radioButton3.Text = g.get("write_output_to_diff_dir");
-            this.radioButton11.Text = g.get("absolute_size");
-            this.radioButton7.Text = g.get("relative_size");
-            this.radioButton9.Text = g.get("write_output_to_same_dir");
-            this.radioButton10.Text = g.get("write_output_to_diff_dir");
-            this.checkBox15.Text = g.get("preserve_exif");
-            this.checkBox12.Text = g.get("resize_output");
-            this.checkBox13.Text = g.get("preserve_aspect");
-            this.checkBox14.Text = g.get("generate_thumbs");
-            this.label1.Text = g.get("quality");
-            this.label36.Text = g.get("pixels");
-            this.label46.Text = g.get("width");
-            this.label48.Text = g.get("height");
+            this.button6.Text = lang.get("browse");
+            this.radioButton5.Text = lang.get("keep_original_format");
+            this.radioButton6.Text = lang.get("change_format_to");
+            this.radioButton4.Text = lang.get("write_output_to_same_dir");
+            this.radioButton3.Text = lang.get("write_output_to_diff_dir");
+            this.radioButton11.Text = lang.get("absolute_size");
+            this.radioButton7.Text = lang.get("relative_size");
+            this.radioButton9.Text = lang.get("write_output_to_same_dir");
+            this.radioButton10.Text = lang.get("write_output_to_diff_dir");
+            this.checkBox15.Text = lang.get("preserve_exif");
+            this.checkBox12.Text = lang.get("resize_output");
+            this.checkBox13.Text = lang.get("preserve_aspect");
+            this.checkBox14.Text = lang.get("generate_thumbs");
+            this.label1.Text = lang.get("quality");
+            this.label36.Text = lang.get("pixels");
+            this.label46.Text = lang.get("width");
+            this.label48.Text = lang.get("height");
 
             {
                 // Items.Clear resets SelectedIndex to -1, so the index is saved first and restored
@@ -213,12 +213,12 @@ namespace MarkITNow {
                 this.comboBox4.Items.Clear();
                 this.comboBox4.Items.AddRange(new object[]
                 {
-                    g.get("all_formats"),
-                    g.get("bitmap_files"),
-                    g.get("jpeg_files"),
-                    g.get("gif_files"),
-                    g.get("png_files"),
-                    g.get("tiff_files")
+                    lang.get("all_formats"),
+                    lang.get("bitmap_files"),
+                    lang.get("jpeg_files"),
+                    lang.get("gif_files"),
+                    lang.get("png_files"),
+                    lang.get("tiff_files")
                 });
                 this.comboBox4.SelectedIndex = selIdx;
             }
@@ -230,16 +230,16 @@ namespace MarkITNow {
                 this.comboBox2.Items.Clear();
                 this.comboBox2.Items.AddRange(new object[]
                 {
-                    g.get("none"),
-                    g.get("tl"),
-                    g.get("tr"),
-                    g.get("bl"),
-                    g.get("br"),
-                    g.get("tc"),
-                    g.get("bc"),
-                    g.get("c"),
-                    g.get("cl"),
-                    g.get("cr")
+                    lang.get("none"),
+                    lang.get("tl"),
+                    lang.get("tr"),
+                    lang.get("bl"),
+                    lang.get("br"),
+                    lang.get("tc"),
+                    lang.get("bc"),
+                    lang.get("c"),
+                    lang.get("cl"),
+                    lang.get("cr")
                 });
                 this.comboBox2.SelectedIndex = selIdx;
             }
@@ -249,108 +249,108 @@ namespace MarkITNow {
                 this.comboBox1.Items.Clear();
                 this.comboBox1.Items.AddRange(new object[]
                 {
-                    g.get("none"),
-                    g.get("tl"),
-                    g.get("tr"),
-                    g.get("bl"),
-                    g.get("br"),
-                    g.get("tc"),
-                    g.get("bc"),
-                    g.get("c"),
-                    g.get("cl"),
-                    g.get("cr")
+                    lang.get("none"),
+                    lang.get("tl"),
+                    lang.get("tr"),
+                    lang.get("bl"),
+                    lang.get("br"),
+                    lang.get("tc"),
+                    lang.get("bc"),
+                    lang.get("c"),
+                    lang.get("cl"),
+                    lang.get("cr")
                 });
                 this.comboBox1.SelectedIndex = selIdx;
             }
 
-            this.button26.Text = g.get("none");
+            this.button26.Text = lang.get("none");
 
             //Tool tips
             {
                 // A later SetToolTip call for the same control replaces the earlier text. For
                 // example, button38 ends up with the "button38" text, not "fullscreen".
-                this.toolTip1.SetToolTip(this.toolBarButton1, g.get("tbar1"));
-                this.toolTip1.SetToolTip(this.toolBarButton3, g.get("tbar3"));
-                this.toolTip1.SetToolTip(this.toolBarButton6, g.get("tbar6"));
-                this.toolTip1.SetToolTip(this.toolBarButton8, g.get("tbar8"));
-                this.toolTip1.SetToolTip(this.toolBarButton4, g.get("tbar4"));
-                this.toolTip1.SetToolTip(this.toolBarButton7, g.get("tbar7"));
+                this.toolTip1.SetToolTip(this.toolBarButton1, lang.get("tbar1"));
+                this.toolTip1.SetToolTip(this.toolBarButton3, lang.get("tbar3"));
+                this.toolTip1.SetToolTip(this.toolBarButton6, lang.get("tbar6"));
+                this.toolTip1.SetToolTip(this.toolBarButton8, lang.get("tbar8"));
+                this.toolTip1.SetToolTip(this.toolBarButton4, lang.get("tbar4"));
+                this.toolTip1.SetToolTip(this.toolBarButton7, lang.get("tbar7"));
 
-                this.toolTip1.SetToolTip(this.button9, g.get("button9"));
-                this.toolTip1.SetToolTip(this.button13, g.get("button13"));
-                this.toolTip1.SetToolTip(this.button12, g.get("button12"));
-                this.toolTip1.SetToolTip(this.button11, g.get("button11"));
+                this.toolTip1.SetToolTip(this.button9, lang.get("button9"));
+                this.toolTip1.SetToolTip(this.button13, lang.get("button13"));
+                this.toolTip1.SetToolTip(this.button12, lang.get("button12"));
+                this.toolTip1.SetToolTip(this.button11, lang.get("button11"));
 
-                this.toolTip1.SetToolTip(this.button1, g.get("button1"));
-                this.toolTip1.SetToolTip(this.button15, g.get("button15"));
-                this.toolTip1.SetToolTip(this.button16, g.get("button16"));
-                this.toolTip1.SetToolTip(this.button14, g.get("button14"));
+                this.toolTip1.SetToolTip(this.button1, lang.get("button1"));
+                this.toolTip1.SetToolTip(this.button15, lang.get("button15"));
+                this.toolTip1.SetToolTip(this.button16, lang.get("button16"));
+                this.toolTip1.SetToolTip(this.button14, lang.get("button14"));
 
-                this.toolTip1.SetToolTip(this.button10, g.get("button10"));
-                this.toolTip1.SetToolTip(this.button2, g.get("button2"));
-                this.toolTip1.SetToolTip(this.button3, g.get("button3"));
-                this.toolTip1.SetToolTip(this.button4, g.get("button4"));
-                this.toolTip1.SetToolTip(this.button5, g.get("button5"));
-                this.toolTip1.SetToolTip(this.button38, g.get("fullscreen"));
-                this.toolTip1.SetToolTip(this.numericUpDown3, g.get("tbox12"));
-                this.toolTip1.SetToolTip(this.numericUpDown4, g.get("nmup3"));
+                this.toolTip1.SetToolTip(this.button10, lang.get("button10"));
+                this.toolTip1.SetToolTip(this.button2, lang.get("button2"));
+                this.toolTip1.SetToolTip(this.button3, lang.get("button3"));
+                this.toolTip1.SetToolTip(this.button4, lang.get("button4"));
+                this.toolTip1.SetToolTip(this.button5, lang.get("button5"));
+                this.toolTip1.SetToolTip(this.button38, lang.get("fullscreen"));
+                this.toolTip1.SetToolTip(this.numericUpDown3, lang.get("tbox12"));
+                this.toolTip1.SetToolTip(this.numericUpDown4, lang.get("nmup3"));
 
-                this.toolTip1.SetToolTip(this.textBox12, g.get("tbox12"));
-                this.toolTip1.SetToolTip(this.comboBox2, g.get("chbox2"));   
-                this.toolTip1.SetToolTip(this.textBox4, g.get("tbox4"));    
-                this.toolTip1.SetToolTip(this.trackBar1, g.get("trbar1"));  
-                this.toolTip1.SetToolTip(this.textBox2, g.get("tbox2"));    
-                this.toolTip1.SetToolTip(this.textBox3, g.get("tbox3"));    
-                this.toolTip1.SetToolTip(this.textBox1, g.get("tbox1"));    
-                this.toolTip1.SetToolTip(this.checkBox2, g.get("cbox2"));
-                this.toolTip1.SetToolTip(this.numericUpDown6, g.get("nmup6"));
-                this.toolTip1.SetToolTip(this.numericUpDown5, g.get("nmup5"));
-                this.toolTip1.SetToolTip(this.comboBox1, g.get("cbox1"));
-                this.toolTip1.SetToolTip(this.textBox5, g.get("tbox5"));
-                this.toolTip1.SetToolTip(this.trackBar2, g.get("trbar2"));
-                this.toolTip1.SetToolTip(this.textBox7, g.get("tbox7"));
-                this.toolTip1.SetToolTip(this.textBox6, g.get("tbox6"));
+                this.toolTip1.SetToolTip(this.textBox12, lang.get("tbox12"));
+                this.toolTip1.SetToolTip(this.comboBox2, lang.get("chbox2"));   
+                this.toolTip1.SetToolTip(this.textBox4, lang.get("tbox4"));    
+                this.toolTip1.SetToolTip(this.trackBar1, lang.get("trbar1"));  
+                this.toolTip1.SetToolTip(this.textBox2, lang.get("tbox2"));    
+                this.toolTip1.SetToolTip(this.textBox3, lang.get("tbox3"));    
+                this.toolTip1.SetToolTip(this.textBox1, lang.get("tbox1"));    
+                this.toolTip1.SetToolTip(this.checkBox2, lang.get("cbox2"));
+                this.toolTip1.SetToolTip(this.numericUpDown6, lang.get("nmup6"));
+                this.toolTip1.SetToolTip(this.numericUpDown5, lang.get("nmup5"));
+                this.toolTip1.SetToolTip(this.comboBox1, lang.get("cbox1"));
+                this.toolTip1.SetToolTip(this.textBox5, lang.get("tbox5"));
+                this.toolTip1.SetToolTip(this.trackBar2, lang.get("trbar2"));
+                this.toolTip1.SetToolTip(this.textBox7, lang.get("tbox7"));
+                this.toolTip1.SetToolTip(this.textBox6, lang.get("tbox6"));
                 
-                this.toolTip1.SetToolTip(this.pictureBox2, g.get("pbox2"));
-                this.toolTip1.SetToolTip(this.checkBox3, g.get("cbox3"));
+                this.toolTip1.SetToolTip(this.pictureBox2, lang.get("pbox2"));
+                this.toolTip1.SetToolTip(this.checkBox3, lang.get("cbox3"));
 
-                this.toolTip1.SetToolTip(this.textBox17, g.get("tbox17"));
-                this.toolTip1.SetToolTip(this.textBox15, g.get("tbox15")); 
-                this.toolTip1.SetToolTip(this.comboBox3, g.get("cobox3"));
-                this.toolTip1.SetToolTip(this.textBox18, g.get("tbox18"));
+                this.toolTip1.SetToolTip(this.textBox17, lang.get("tbox17"));
+                this.toolTip1.SetToolTip(this.textBox15, lang.get("tbox15")); 
+                this.toolTip1.SetToolTip(this.comboBox3, lang.get("cobox3"));
+                this.toolTip1.SetToolTip(this.textBox18, lang.get("tbox18"));
 
-                this.toolTip1.SetToolTip(this.textBox19, g.get("tbox19"));
-                this.toolTip1.SetToolTip(this.checkedListBox1, g.get("clbox1"));
-                this.toolTip1.SetToolTip(this.comboBox4, g.get("cbox4"));
+                this.toolTip1.SetToolTip(this.textBox19, lang.get("tbox19"));
+                this.toolTip1.SetToolTip(this.checkedListBox1, lang.get("clbox1"));
+                this.toolTip1.SetToolTip(this.comboBox4, lang.get("cbox4"));
 
                 //checkBox1
-                this.toolTip1.SetToolTip(this.checkBox1, g.get("chbox1")); 
+                this.toolTip1.SetToolTip(this.checkBox1, lang.get("chbox1")); 
 
-                this.toolTip1.SetToolTip(this.button5, g.get("button5"));    
-                this.toolTip1.SetToolTip(this.button38, g.get("button38"));   
-                this.toolTip1.SetToolTip(this.button7, g.get("button7")); 
+                this.toolTip1.SetToolTip(this.button5, lang.get("button5"));    
+                this.toolTip1.SetToolTip(this.button38, lang.get("button38"));   
+                this.toolTip1.SetToolTip(this.button7, lang.get("button7")); 
 
                 // checkBox5
-                this.toolTip1.SetToolTip(this.checkBox5, g.get("cbox5")); 
-                this.toolTip1.SetToolTip(this.radioButton1, g.get("rbutton1")); 
-                this.toolTip1.SetToolTip(this.radioButton2, g.get("rbutton2")); 
-                this.toolTip1.SetToolTip(this.button27, g.get("button27")); 
-                this.toolTip1.SetToolTip(this.checkBox6, g.get("cbox6"));
-                this.toolTip1.SetToolTip(this.checkBox11, g.get("cbox11"));
-                this.toolTip1.SetToolTip(this.checkBox10, g.get("cbox10"));
-                this.toolTip1.SetToolTip(this.checkBox4, g.get("cbox42"));
-                this.toolTip1.SetToolTip(this.button16, g.get("button16"));
-                this.toolTip1.SetToolTip(this.numericUpDown2, g.get("nmup2"));
-                this.toolTip1.SetToolTip(this.textAlign2, g.get("nmup2"));
+                this.toolTip1.SetToolTip(this.checkBox5, lang.get("cbox5")); 
+                this.toolTip1.SetToolTip(this.radioButton1, lang.get("rbutton1")); 
+                this.toolTip1.SetToolTip(this.radioButton2, lang.get("rbutton2")); 
+                this.toolTip1.SetToolTip(this.button27, lang.get("button27")); 
+                this.toolTip1.SetToolTip(this.checkBox6, lang.get("cbox6"));
+                this.toolTip1.SetToolTip(this.checkBox11, lang.get("cbox11"));
+                this.toolTip1.SetToolTip(this.checkBox10, lang.get("cbox10"));
+                this.toolTip1.SetToolTip(this.checkBox4, lang.get("cbox42"));
+                this.toolTip1.SetToolTip(this.button16, lang.get("button16"));
+                this.toolTip1.SetToolTip(this.numericUpDown2, lang.get("nmup2"));
+                this.toolTip1.SetToolTip(this.textAlign2, lang.get("nmup2"));
                 
                 //checkBox7
-                this.toolTip1.SetToolTip(this.checkBox7, g.get("cbox6")); 
-                this.toolTip1.SetToolTip(this.checkBox8, g.get("cbox11"));
-                this.toolTip1.SetToolTip(this.checkBox9, g.get("cbox10"));
+                this.toolTip1.SetToolTip(this.checkBox7, lang.get("cbox6")); 
+                this.toolTip1.SetToolTip(this.checkBox8, lang.get("cbox11"));
+                this.toolTip1.SetToolTip(this.checkBox9, lang.get("cbox10"));
 
                 //numericUpDown1
-                this.toolTip1.SetToolTip(this.numericUpDown1, g.get("nmup2")); 
-                this.toolTip1.SetToolTip(this.textAlign1, g.get("nmup2")); 
+                this.toolTip1.SetToolTip(this.numericUpDown1, lang.get("nmup2")); 
+                this.toolTip1.SetToolTip(this.textAlign1, lang.get("nmup2")); 
             }
             // End Tool tips
         }
@@ -364,8 +364,8 @@ namespace MarkITNow {
             string sStartupPath = Application.ExecutablePath;
             int nIdx = Application.ExecutablePath.LastIndexOf(Path.DirectorySeparatorChar);
             sStartupPath = sStartupPath.Substring(0, nIdx);
-            g.filename = sStartupPath + "\\lang\\English.xml";
-            // Keys are matched as exact strings against the g.get calls in SetControlLangText. A
+            lang.filename = sStartupPath + "\\lang\\English.xml";
+            // Keys are matched as exact strings against the lang.get calls in SetControlLangText. A
             // key must be renamed in both places, spelled exactly as here.
             string[] sa = new string[]{
  "name",
@@ -597,9 +597,9 @@ namespace MarkITNow {
             // All keys are registered before ReadLangFile runs.
             foreach (string s in sa)
             {
-                g.AddKey(s);
+                lang.AddKey(s);
             }
-            g.ReadLangFile();
+            lang.ReadLangFile();
         }
         
 		private void trackBar1_ChangeUICues(object sender, UICuesEventArgs e)

@@ -52,7 +52,7 @@ namespace MarkITNow
 		/// Required designer variable.
 		/// </summary>
 		private System.ComponentModel.IContainer components;
-		private Language g=new Language();
+		private Language lang=new Language();
 		public string currentFile;
 		private System.Drawing.Image Imagek;
         public WaterMark wm;
@@ -764,17 +764,17 @@ namespace MarkITNow
 
 			// Language texts are applied after ReadMainConfig so they follow the loaded language.
 			SetLanguage();			
-			SetControlLangText(g);
+			SetControlLangText(lang);
 			if (language==1) SetLangPL();
 
-			meta.SetLanguage(g);
-			adjustDialog.SetLanguage(g);
+			meta.SetLanguage(lang);
+			adjustDialog.SetLanguage(lang);
 
-			formPreferences.SetLanguage(g);
-			pForm.SetLanguage(g);
-			formLog.SetLanguage(g);
-			formOverwrite.SetLanguage(g);
-			aboutDlg.SetLanguage(g);
+			formPreferences.SetLanguage(lang);
+			pForm.SetLanguage(lang);
+			formLog.SetLanguage(lang);
+			formOverwrite.SetLanguage(lang);
+			aboutDlg.SetLanguage(lang);
 		
 			splash.progressBar1.Value=5;
 			splash.label3.Text="Loading finished..";
@@ -787,7 +787,7 @@ namespace MarkITNow
 				try 
 				{
 					long flen=new System.IO.FileInfo(textBox19.Text+"\\"+checkedListBox1.Items[0].ToString()).Length;
-					xpPanel5.Caption=g.get("preview")+" - "+checkedListBox1.Items[0].ToString()+" "+FormatToSize(flen);
+					xpPanel5.Caption=lang.get("preview")+" - "+checkedListBox1.Items[0].ToString()+" "+FormatToSize(flen);
 				}
 				catch 
 				{

@@ -225,31 +225,31 @@ namespace MarkITNow
 		/// <summary>
 		/// Texts from the language file; the lists keep their selection.
 		/// </summary>
-		public void SetLanguage(Language g)
+		public void SetLanguage(Language lang)
 		{
-			this.Text = g.get("preference_title");
-			this.groupBox1.Text = g.get("appearance");
-			this.label1.Text = g.get("window_opacity");
-			this.groupBox2.Text = g.get("app_behave");
-			this.checkBox1.Text = g.get("save_state_at_exit");
-			this.checkBox2.Text = g.get("load_at_startup");
-			this.checkBox4.Text = g.get("display_message_custom");
-			this.label2.Text = g.get("if_file_exists");
-			this.label3.Text = g.get("checking_a_file");
-			this.groupBox3.Text = g.get("language_type");
-			this.label4.Text = g.get("application_lang");
-			this.groupBox4.Text = g.get("update");
-			this.checkBox3.Text = g.get("autoupdate");
-			this.button3.Text = g.get("check_update_now");
-			this.button1.Text = g.get("ok");
-			this.button2.Text = g.get("cancel");
+			this.Text = lang.get("preference_title");
+			this.groupBox1.Text = lang.get("appearance");
+			this.label1.Text = lang.get("window_opacity");
+			this.groupBox2.Text = lang.get("app_behave");
+			this.checkBox1.Text = lang.get("save_state_at_exit");
+			this.checkBox2.Text = lang.get("load_at_startup");
+			this.checkBox4.Text = lang.get("display_message_custom");
+			this.label2.Text = lang.get("if_file_exists");
+			this.label3.Text = lang.get("checking_a_file");
+			this.groupBox3.Text = lang.get("language_type");
+			this.label4.Text = lang.get("application_lang");
+			this.groupBox4.Text = lang.get("update");
+			this.checkBox3.Text = lang.get("autoupdate");
+			this.button3.Text = lang.get("check_update_now");
+			this.button1.Text = lang.get("ok");
+			this.button2.Text = lang.get("cancel");
 			int sel = comboBox1.SelectedIndex;
 			this.comboBox1.Items.Clear();
-			this.comboBox1.Items.AddRange(new object[] { g.get("ask_for_action"), g.get("overwrite"), g.get("skip"), g.get("rename") });
+			this.comboBox1.Items.AddRange(new object[] { lang.get("ask_for_action"), lang.get("overwrite"), lang.get("skip"), lang.get("rename") });
 			this.comboBox1.SelectedIndex = sel;
 			sel = comboBox3.SelectedIndex;
 			this.comboBox3.Items.Clear();
-			this.comboBox3.Items.AddRange(new object[] { g.get("single_click"), g.get("double_click") });
+			this.comboBox3.Items.AddRange(new object[] { lang.get("single_click"), lang.get("double_click") });
 			this.comboBox3.SelectedIndex = sel;
 		}
 	}

@@ -77,14 +77,14 @@ namespace MarkITNow
 			TrialForm.Open(TrialForm.BuyPage);
 		}
 
-		public void SetLanguage(Language g)
+		public void SetLanguage(Language lang)
 		{
-			this.Text = g.get("about_title");
-			this.label1.Text = g.get("name") + " - " + g.get("version_n") + " " + Version._version;
-			this.label2.Text = g.get("developed_by") + " vendor.example";
-			this.label4.Text = g.get("website") + ": www.vendor.example";
-			this.button1.Text = g.get("ok");
-			this.button2.Text = g.get("register");
+			this.Text = lang.get("about_title");
+			this.label1.Text = lang.get("name") + " - " + lang.get("version_n") + " " + Version._version;
+			this.label2.Text = lang.get("developed_by") + " vendor.example";
+			this.label4.Text = lang.get("website") + ": www.vendor.example";
+			this.button1.Text = lang.get("ok");
+			this.button2.Text = lang.get("register");
 		}
 	}
 }

@@ -62,13 +62,13 @@ namespace MarkITNow
 			label1.Text = s[language];
 		}
 
-		public void SetLanguage(Language g)
+		public void SetLanguage(Language lang)
 		{
-			this.Text = g.get("formoverwrite_title");
-			this.checkBox1.Text = g.get("remember_choice");
-			this.button1.Text = g.get("overwrite");
-			this.button2.Text = g.get("skip");
-			this.button3.Text = g.get("rename");
+			this.Text = lang.get("formoverwrite_title");
+			this.checkBox1.Text = lang.get("remember_choice");
+			this.button1.Text = lang.get("overwrite");
+			this.button2.Text = lang.get("skip");
+			this.button3.Text = lang.get("rename");
 		}
 	}
 }

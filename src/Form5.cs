@@ -69,13 +69,13 @@ namespace MarkITNow
 			}
 		}
 
-		public void SetLanguage(Language g)
+		public void SetLanguage(Language lang)
 		{
-			this.Text = g.get("wmarking_results");
-			this.listView1.Columns[0].Text = g.get("input_files2");
-			this.listView1.Columns[1].Text = g.get("result");
-			this.button1.Text = g.get("save_logs");
-			this.button2.Text = g.get("close");
+			this.Text = lang.get("wmarking_results");
+			this.listView1.Columns[0].Text = lang.get("input_files2");
+			this.listView1.Columns[1].Text = lang.get("result");
+			this.button1.Text = lang.get("save_logs");
+			this.button2.Text = lang.get("close");
 		}
 	}
 }

@@ -216,18 +216,18 @@ namespace MarkITNow
 			return null;
 		}
 
-		public void SetLanguage(Language g)
+		public void SetLanguage(Language lang)
 		{
-			this.Text = g.get("insert_title");
-			this.radioButton1.Text = g.get("date");
-			this.radioButton2.Text = g.get("filename");
-			this.label1.Text = g.get("date_format");
-			this.label2.Text = g.get("time_format");
-			this.groupBox1.Text = g.get("output_format");
-			this.label3.Text = g.get("format");
-			this.label4.Text = g.get("example");
-			this.button1.Text = g.get("insert");
-			this.button2.Text = g.get("cancel");
+			this.Text = lang.get("insert_title");
+			this.radioButton1.Text = lang.get("date");
+			this.radioButton2.Text = lang.get("filename");
+			this.label1.Text = lang.get("date_format");
+			this.label2.Text = lang.get("time_format");
+			this.groupBox1.Text = lang.get("output_format");
+			this.label3.Text = lang.get("format");
+			this.label4.Text = lang.get("example");
+			this.button1.Text = lang.get("insert");
+			this.button2.Text = lang.get("cancel");
 			string[][] items = {
 				new string[] { "photograph_creation", "file_creation_date", "file_mod_date", "last_file_access", "current_date", "directory_creation_date" },
 				new string[] { "none" }, new string[] { "none" },
@@ -235,7 +235,7 @@ namespace MarkITNow
 			ComboBox[] boxes = { comboBox1, comboBox2, comboBox3, comboBox4 };
 			for (int i = 0; i < boxes.Length; i++)
 				for (int j = 0; j < items[i].Length; j++)
-					boxes[i].Items[j] = g.get(items[i][j]);
+					boxes[i].Items[j] = lang.get(items[i][j]);
 		}
 	}
 }

@@ -84,15 +84,15 @@ namespace MarkITNow
 			this.button1.Click += new EventHandler(this.button1_Click);
 		}
 
-		public void SetLanguage(Language g)
+		public void SetLanguage(Language lang)
 		{
-			this.Text = g.get("adjustdialog_title");
-			this.radioButton1.Text = g.get("turn_off_scale");
-			this.radioButton2.Text = g.get("scale_if_exceeds");
-			this.radioButton3.Text = g.get("always_scale");
-			this.label1.Text = g.get("scale_to_size_image");
-			this.button1.Text = g.get("ok");
-			this.button2.Text = g.get("cancel");
+			this.Text = lang.get("adjustdialog_title");
+			this.radioButton1.Text = lang.get("turn_off_scale");
+			this.radioButton2.Text = lang.get("scale_if_exceeds");
+			this.radioButton3.Text = lang.get("always_scale");
+			this.label1.Text = lang.get("scale_to_size_image");
+			this.button1.Text = lang.get("ok");
+			this.button2.Text = lang.get("cancel");
 		}
 
 		protected override void OnVisibleChanged(EventArgs e)

@@ -54,14 +54,14 @@ namespace MarkITNow
 			this.Text = "EXIF information";
 		}
 
-		public void SetLanguage(Language g)
+		public void SetLanguage(Language lang)
 		{
 			// Form1 sets the title "EXIF information for <file>" first; its leading words follow
 			// the language.
-			this.Text = this.Text.Replace("EXIF information", g.get("exif_title"));
-			this.columnHeader1.Text = g.get("field");
-			this.columnHeader2.Text = g.get("value");
-			this.button1.Text = g.get("close");
+			this.Text = this.Text.Replace("EXIF information", lang.get("exif_title"));
+			this.columnHeader1.Text = lang.get("field");
+			this.columnHeader2.Text = lang.get("value");
+			this.button1.Text = lang.get("close");
 		}
 	}
 }

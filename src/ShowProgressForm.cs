@@ -61,12 +61,12 @@ namespace MarkITNow
 			this.Controls.AddRange(new Control[] { this.label14, this.label15, this.xpProgressBar1, this.label17, this.button1, this.button2, this.button3 });
 		}
 
-		public void SetLanguage(Language g)
+		public void SetLanguage(Language lang)
 		{
-			this.Text = g.get("watermark_title");
-			this.button1.Text = g.get("stop");
-			this.button2.Text = g.get("show_logs");
-			this.button3.Text = g.get("open_dir");
+			this.Text = lang.get("watermark_title");
+			this.button1.Text = lang.get("stop");
+			this.button2.Text = lang.get("show_logs");
+			this.button3.Text = lang.get("open_dir");
 		}
 	}
 }
