@@ -16,7 +16,7 @@ namespace MarkITNow {
 		{
 			// The control holds a percentage and the anchor stores a fraction. For example, 50
 			// becomes 0.5.
-			wm.aImage.fAlignH = Convert.ToSingle((float)numericUpDown5.Value)/(100);
+			wm.aImage.fAlignH = Convert.ToSingle(numericUpDown5.Value)/100;
 			// Update preview...
 			if(checkBox1.Checked)
 				ShowPreview();
@@ -33,14 +33,14 @@ namespace MarkITNow {
 		}
 		private void numericUpDown1_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			numericUpDown2.Value = (decimal)textAlign2.Angle;
+			numericUpDown2.Value = textAlign2.Angle;
 		}
 
 		private void textAlign1_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			// Setting the box raises numericUpDown1_ValueChanged, which also updates the rotation
 			// and the preview.
-			numericUpDown1.Value = (decimal)textAlign1.Angle;
+			numericUpDown1.Value = textAlign1.Angle;
 		}
 
 		private void numericUpDown1_ValueChanged_1(object sender, System.EventArgs e)
@@ -656,8 +656,7 @@ namespace MarkITNow {
 			Rectangle gradRect = new Rectangle(0,0,71,22);
 			if(this.gradientForm.radioButton1.Checked == true)
 			{
-				System.Drawing.Color color = this.gradientForm.color1;
-				System.Drawing.Brush brush = new SolidBrush(color);
+				Brush brush = new SolidBrush(this.gradientForm.color1);
 				e.Graphics.FillRectangle(brush, gradRect);
 				brush.Dispose();
 			} 
@@ -725,8 +724,8 @@ namespace MarkITNow {
 		{
 			// Restores the logo's own pixel size. With proportions linked, setting the width
 			// already derives the height, which the next line then sets again.
-			numericUpDown13.Value = (int)pictureBox2.Picture.Width;
-			numericUpDown14.Value = (int)pictureBox2.Picture.Height;
+			numericUpDown13.Value = pictureBox2.Picture.Width;
+			numericUpDown14.Value = pictureBox2.Picture.Height;
 		}
 
 		private void label49_MouseEnter(object sender, System.EventArgs e)

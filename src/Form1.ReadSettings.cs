@@ -467,10 +467,8 @@ namespace MarkITNow
         }
         private int JpegQuality()
         {
-            TextBox textBox = textBox18;
-
             int j_quality;
-            string temp = textBox.Text;
+            string temp = textBox18.Text;
 
             // The percent sign is trimmed before spaces, so "85 %" becomes "85". "85 % " keeps its
             // "%" after trimming, fails to parse and yields 80.

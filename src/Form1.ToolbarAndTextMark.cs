@@ -211,7 +211,7 @@ namespace MarkITNow
 		{
 			// Takes the first 11 characters of the elapsed time, e.g. 1 min 23.4567 s gives
 			// "00:01:23.4567000", shown as "00:01:23.45".
-			pForm.label17.Text = pForm.label17.Text=sWatch.Elapsed.ToString().Substring(0,11);
+			pForm.label17.Text = sWatch.Elapsed.ToString().Substring(0,11);
 		}
 
 		/// <summary>
@@ -433,14 +433,12 @@ private void button6_Click_2(object sender, System.EventArgs e)
 		private void button12_Click(object sender, System.EventArgs e)
 		{
 			// The menu opens 10 pixels below the top-left corner of the button.
-			Point tpp=new Point(0,10);
-			contextMenu2.Show((Control)sender,tpp);
+			contextMenu2.Show((Control)sender,new Point(0,10));
 		}
 
 		private void button13_Click(object sender, System.EventArgs e)
 		{
-			Point pp=new Point(0,10);
-			contextMenu1.Show((Control)sender,pp);
+			contextMenu1.Show((Control)sender,new Point(0,10));
 		}
 
 
@@ -684,45 +682,44 @@ private void button6_Click_2(object sender, System.EventArgs e)
 			panel1.Focus();
 			this.Focus();
 
-			// sender must be a Button, or the cast throws. The buttons map to indices 0 to 9 in
-			// this order, not in their numeric order.
-			if((Button)button26==(Button)sender)
+			// The buttons map to indices 0 to 9 in this order, not in their numeric order.
+			if(button26==sender)
 			{
 				comboBox2.SelectedIndex=0;
 			}
-			if((Button)button17==(Button)sender)
+			if(button17==sender)
 			{
 				comboBox2.SelectedIndex=1;
 			}
-			if((Button)button18==(Button)sender)
+			if(button18==sender)
 			{
 				comboBox2.SelectedIndex=2;
 			}
-			if((Button)button25==(Button)sender)
+			if(button25==sender)
 			{
 				comboBox2.SelectedIndex=3;
 			}
-			if((Button)button24==(Button)sender)
+			if(button24==sender)
 			{
 				comboBox2.SelectedIndex=4;
 			}
-			if((Button)button19==(Button)sender)
+			if(button19==sender)
 			{
 				comboBox2.SelectedIndex=5;
 			}
-			if((Button)button23==(Button)sender)
+			if(button23==sender)
 			{
 				comboBox2.SelectedIndex=6;
 			}
-			if((Button)button20==(Button)sender)
+			if(button20==sender)
 			{
 				comboBox2.SelectedIndex=7;
 			}
-			if((Button)button22==(Button)sender)
+			if(button22==sender)
 			{
 				comboBox2.SelectedIndex=8;
 			}
-			if((Button)button21==(Button)sender)
+			if(button21==sender)
 			{
 				comboBox2.SelectedIndex=9;
 			}
@@ -769,43 +766,43 @@ private void button6_Click_2(object sender, System.EventArgs e)
 			this.Focus();
 
 			// Same mapping as in textLocationButton_MouseUp, for comboBox1 and panel5.
-			if((Button)button29==(Button)sender)
+			if(button29==sender)
 			{
 				comboBox1.SelectedIndex=0;
 			}
-			if((Button)button37==(Button)sender)
+			if(button37==sender)
 			{
 				comboBox1.SelectedIndex=1;
 			}
-			if((Button)button36==(Button)sender)
+			if(button36==sender)
 			{
 				comboBox1.SelectedIndex=2;
 			}
-			if((Button)button31==(Button)sender)
+			if(button31==sender)
 			{
 				comboBox1.SelectedIndex=3;
 			}
-			if((Button)button30==(Button)sender)
+			if(button30==sender)
 			{
 				comboBox1.SelectedIndex=4;
 			}
-			if((Button)button35==(Button)sender)
+			if(button35==sender)
 			{
 				comboBox1.SelectedIndex=5;
 			}
-			if((Button)button28==(Button)sender)
+			if(button28==sender)
 			{
 				comboBox1.SelectedIndex=6;
 			}
-			if((Button)button32==(Button)sender)
+			if(button32==sender)
 			{
 				comboBox1.SelectedIndex=7;
 			}
-			if((Button)button34==(Button)sender)
+			if(button34==sender)
 			{
 				comboBox1.SelectedIndex=8;
 			}
-			if((Button)button33==(Button)sender)
+			if(button33==sender)
 			{
 				comboBox1.SelectedIndex=9;
 			}

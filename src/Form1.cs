@@ -45,7 +45,7 @@ namespace MarkITNow
 		
 		private ColorDialog cDialog=new ColorDialog();
 		
-		public SizeF size_ratio=new SizeF((float)0.85,(float)0.75);
+		public SizeF size_ratio=new SizeF(0.85f,0.75f);
 		public System.Diagnostics.Stopwatch sWatch=new System.Diagnostics.Stopwatch();
 		public string configFile=string.Empty;
 		/// <summary>
@@ -57,10 +57,10 @@ namespace MarkITNow
 		private System.Drawing.Image Imagek;
         public WaterMark wm;
 
-		private float AspectRatio=(float)1;
-		private float AspectRatio2=(float)1;
-		public float fAspectRatio=(float)1;
-		public float fAspectRatio2=(float)1;
+		private float AspectRatio=1f;
+		private float AspectRatio2=1f;
+		public float fAspectRatio=1f;
+		public float fAspectRatio2=1f;
 		private System.Windows.Forms.FontDialog fontDialog;
 		public bool bMouseUp2=true;
 		public bool bMouseUp=true;
